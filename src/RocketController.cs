@@ -1,0 +1,200 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Fires rockets, bullet bursts or paired homing missiles from this muzzle; ignoreCollision keeps
+/// shots from hitting the shooter's own collider.
+/// </summary>
+public class RocketController : MonoBehaviour {
+	
+	public GameObject smoke;
+	public ConstantForce rocketConstant;
+	public GameObject ignoreCollision;
+	
+	public float rocketSpeed;
+	public float damage;
+	public float ammoCount;
+	 
+	private ConstantForce rocketPrefab;
+	private RocketScript rocket;
+
+	public float fireThreshold;
+	public bool OverrideDamage;
+	public float fireTimeDelta;
+	public int FireBrustCount;
+	private Tank3DSoundManager soundManager;
+
+	public FireType _fireType;
+	
+	void Start() 
+	{
+		soundManager = GameObject.Find("SoundManager").GetComponent<Tank3DSoundManager>();
+		// Overrides any inspector value; fireBullets later sets it to 20, and that value stays for
+		// every later shot.
+		rocketSpeed = 1000;
+		
+	}
+	
+	public void fire(GameObject target = null)
+	{
+		// With no target, or a target closer than fireThreshold, fires straight by _fireType; a
+		// target at or beyond the threshold gets two homing missiles.
+		if(target == null || Vector3.Distance(target.transform.position, transform.position) < fireThreshold)
+		{
+			Animation horAnim = transform.root.GetComponent<Animation>();
+			switch(_fireType)
+			{
+			case FireType.Rocket:
+				GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+				smk1.transform.parent = gameObject.transform;
+				rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+				// relativeForce pushes along the rocket's own forward axis, so the shot follows
+				// the muzzle's rotation.
+				rocketPrefab.relativeForce = new Vector3(0, 0, rocketSpeed) ;
+				rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+				// Straight shots deal double damage; homing missiles deal plain damage.
+				rocket.damage = damage*2;
+				if(ignoreCollision.collider && ignoreCollision.collider.enabled)
+				{
+					Physics.IgnoreCollision(rocketPrefab.collider,ignoreCollision.collider);
+				}
+				break;
+				
+			case FireType.Bullets:
+				StartCoroutine(FireBullets());
+                break;
+			// Rocket_Brust fires nothing.
+			case FireType.Rocket_Brust:
+				break;
+			}	
+		}
+		else
+		{
+			GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+			smk1.transform.parent = gameObject.transform;
+			rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+			// Offsets the first missile 3 units left of the muzzle; the second goes 3 units right.
+			rocketPrefab.transform.localPosition = rocketPrefab.transform.localPosition + rocketPrefab.transform.right * -3;
+			rocketPrefab.transform.parent = transform;
+			// Pitches the missile -75 degrees with a 5 degree yaw, so the pair fan outward before
+			// homing.
+			rocketPrefab.transform.localRotation = Quaternion.Euler(new Vector3(-75, 5, 0));
+			rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+			rocket.damage = damage;
+			// Home drives this missile each frame until it or the target is destroyed.
+			StartCoroutine(Home(target.transform, rocketPrefab.transform));
+			if(ignoreCollision.collider && ignoreCollision.collider.enabled)
+			{
+				Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+			}
+			
+			ConstantForce rocketPrefab2;
+			rocketPrefab2 = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+			rocketPrefab2.transform.localPosition = rocketPrefab2.transform.localPosition + rocketPrefab2.transform.right * 3;
+			rocketPrefab2.transform.parent = transform;
+			rocketPrefab2.transform.localRotation = Quaternion.Euler(new Vector3(-75, -5, 0));
+			rocket = rocketPrefab2.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+			rocket.damage = damage;
+			StartCoroutine(Home(target.transform, rocketPrefab2.transform));
+
+			if(ignoreCollision.collider && ignoreCollision.collider.enabled)
+			{
+				Physics.IgnoreCollision(rocketPrefab2.collider, ignoreCollision.collider);
+			}
+
+		}
+	}
+
+	IEnumerator FireBullets()
+	{
+		int count = 0;
+
+		// Runs FireBrustCount + 1 times, as the check uses <=; a count of 3 fires 4 bullets.
+		while(count <= FireBrustCount)
+		{
+			count++;
+			GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+			smk1.transform.parent = gameObject.transform;
+			rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+			rocketPrefab.relativeForce = new Vector3(0, 0, rocketSpeed);
+			rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+			rocket.damage = damage * 2;
+			if(ignoreCollision.collider && ignoreCollision.collider.enabled)
+			{
+				Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+			}
+			// Spaces shots by fireTimeDelta seconds; zero fires one per frame.
+			yield return new WaitForSeconds(fireTimeDelta);
+		}
+	}
+
+	/// <summary>
+	/// Steers the rocket toward target and moves it forward at rocketSpeed/10 per second.
+	/// </summary>
+	IEnumerator Home(Transform target, Transform rocket)
+	{
+
+		// Start yaw; steering applies only while DeltaAngle from it stays under 150 degrees.
+		float initial = rocket.localEulerAngles.y;
+		float angularSpeed = 0.0f;
+
+		while(target && rocket)
+		{
+			
+			if(Mathf.DeltaAngle(initial, rocket.localEulerAngles.y) < 150)
+			{
+				Quaternion targetRotation = Quaternion.LookRotation((target.position - rocket.position).normalized);
+				// deltaTime * 15 as the Slerp factor turns faster at low frame rates, and reaches
+				// 1 at about 15 fps.
+				rocket.rotation = Quaternion.Slerp(rocket.rotation, targetRotation, Time.deltaTime * 15f);            
+			}
+
+			rocket.transform.Translate(Vector3.forward * rocketSpeed/10 * Time.deltaTime,Space.Self);
+			
+			yield return new WaitForEndOfFrame();
+		}
+	}
+
+	public void fire(Transform player)
+	{
+		GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+		smk1.transform.parent = gameObject.transform;
+		
+		rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+		
+		Vector3 relative = new Vector3(0, 0, rocketSpeed);
+		// Converts muzzle-forward into world space, since force, unlike relativeForce, is
+		// world-space.
+		relative = transform.TransformDirection (relative);
+		rocketPrefab.force = relative;
+		
+		rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+		rocket.damage = damage;
+		// Unlike fire(GameObject), this does not check ignoreCollision's collider first.
+		Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+	}
+	
+	public void fireBullets()
+	{
+		rocketSpeed = 20;
+		rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+		rocketPrefab.relativeForce = new Vector3 (0, 0, rocketSpeed) ;
+		// Derives a flat heading from the yaw in degrees; at 90 degrees x is about 1 and z about
+		// 0, moving along +x.
+		float x =  Mathf.Sin(transform.rotation.eulerAngles.y * 3.14f/180);
+		float z = Mathf.Cos(transform.rotation.eulerAngles.y * 3.14f/180);
+		rocketPrefab.rigidbody.velocity = new Vector3(x*rocketSpeed,0,z*rocketSpeed); 
+		
+		rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+		rocket.damage = damage;
+		
+		Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+	}
+
+	public enum FireType
+	{
+		Rocket,
+		Bullets,
+		Rocket_Brust
+	}
+}
