@@ -10,7 +10,7 @@ public class BotControl : MonoBehaviour {
 	
 	public Animator _AnimControl;
 	
-	public PlayerTurret _Rocket;
+	public RocketController _Rocket;
 	public GunController _Gun;
 
 	public GunController _Gun2;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CameraShake : MonoBehaviour
+{
+    public Transform camTransform;
+    public float shake;
+}

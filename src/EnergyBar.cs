@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnergyBar : MonoBehaviour
+{
+    public void updateBar(float energy) { }
+}

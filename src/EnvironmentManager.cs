@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnvironmentManager : MonoBehaviour
+{
+    public void SetEnvironmentActive(bool active) { }
+}

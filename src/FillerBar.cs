@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FillerBar : MonoBehaviour
+{
+    public void updateBar(float value) { }
+}

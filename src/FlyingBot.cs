@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FlyingBot : MonoBehaviour
+{
+    public void AnimateDeath() { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GAManager : SingeltonBase<GAManager>
+{
+    public void LogDesignEvent(string eventId) { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GunController : MonoBehaviour
+{
+    public void fire() { }
+}

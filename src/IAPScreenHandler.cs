@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class IAPScreenHandler : MonoBehaviour
+{
+    void onGetCoins() { }
+    void onGetCash() { }
+}

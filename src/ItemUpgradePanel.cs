@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class ItemUpgradePanel : MonoBehaviour
+{
+    public void SendItemsUpgradeRequest(Action onDone) { }
+}

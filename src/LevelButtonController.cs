@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelButtonController : MonoBehaviour
+{
+    public void DelayWalk() { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MenuTankTrackScript : MonoBehaviour
+{
+    public static bool ShakeEnabled;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SafePoints : MonoBehaviour
+{
+    public bool isSafe = true;
+}

@@ -1,0 +1,4 @@
+public static class ServerPreference
+{
+    public static void AddGold(int amount) { }
+}

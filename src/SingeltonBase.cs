@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SingeltonBase<T> : MonoBehaviour where T : Component
+{
+    public static T Instance { get { return null; } }
+}

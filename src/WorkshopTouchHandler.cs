@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WorkshopTouchHandler : MonoBehaviour
+{
+    public GameObject workShopCam;
+    public void enableTouchHandler() { }
+}
