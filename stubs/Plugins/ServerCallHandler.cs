@@ -28,5 +28,6 @@ public static class ServerCallHandler
     public static void LoadLeaderboard(MonoBehaviour caller, int n, Action<ServerConstants.ResponceStatusCodes, string, LeaderBoard, List<LeaderBoardNewsBo>> callback) => throw null;
     public static void SyncMissionStart(MonoBehaviour caller, float energy, float health, float a, int b, int level, Action<ServerConstants.ResponceStatusCodes, string> callback) => throw null;
     public static void BuyRefill(MonoBehaviour caller, int itemType, Action<ServerConstants.ResponceStatusCodes, string, int> callback) => throw null;
+    public static void SyncItemUpgrades(MonoBehaviour caller, int gun, float stability, float zoom, float damage, Action<ServerConstants.ResponceStatusCodes, string> callback) => throw null;
     public static void PrintMessageInLog(string message) => throw null;
 }
