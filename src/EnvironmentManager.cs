@@ -2,5 +2,10 @@ using UnityEngine;
 
 public class EnvironmentManager : MonoBehaviour
 {
-    public void SetEnvironmentActive(bool active) { }
+    public GameObject environment;
+
+    public void SetEnvironmentActive(bool active)
+    {
+        environment.SetActive(active);
+    }
 }

@@ -2,5 +2,8 @@ using UnityEngine;
 
 public class GAManager : SingeltonBase<GAManager>
 {
-    public void LogDesignEvent(string eventId) { }
+    public void LogDesignEvent(string eventId)
+    {
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent(eventId);
+    }
 }

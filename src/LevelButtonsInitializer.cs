@@ -1,7 +1,42 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// The level-select panel: numbers its buttons for the current episode and starts the chosen level.
+/// </summary>
 public class LevelButtonsInitializer : MonoBehaviour
 {
     public static event Action OnLevel2Selected;
+    public LevelButtonController[] buttons;
+    public int levelsPerEpisode;
+    int episode;
+
+    void Start()
+    {
+        levelsPerEpisode = buttons.Length;
+    }
+
+    // Button k of episode e is level (e-1)*levelsPerEpisode + k + 1; episodes count from 1.
+    void Update()
+    {
+        int e = Constants.CURRENT_EPISODE > 0 ? Constants.CURRENT_EPISODE : 1;
+        if (e == episode)
+            return;
+        episode = e;
+        for (int k = 0; k < buttons.Length; k++)
+        {
+            buttons[k].level = (e - 1) * levelsPerEpisode + k + 1;
+            buttons[k].label.text = buttons[k].level.ToString();
+        }
+    }
+
+    public static void SelectLevel(int level)
+    {
+        Constants.Selected_Level = level;
+        if (level == 2 && OnLevel2Selected != null)
+            OnLevel2Selected();
+        MainMenu m = FindObjectOfType<MainMenu>();
+        m.currentView = MainMenu.View.LEVELSMAIN;
+        m.OnPlayButtonPressed();
+    }
 }

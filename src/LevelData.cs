@@ -1,3 +1,5 @@
 public class LevelData
 {
+    public int episode;
+    public int level;
 }

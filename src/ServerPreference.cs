@@ -1,4 +1,8 @@
 public static class ServerPreference
 {
-    public static void AddGold(int amount) { }
+    // Gold is the coin currency.
+    public static void AddGold(int amount)
+    {
+        Constants.setPlayerCoins(Constants.getPlayerCoins() + amount);
+    }
 }
