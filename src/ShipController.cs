@@ -2,5 +2,12 @@ using UnityEngine;
 
 public class ShipController : MonoBehaviour
 {
-    public void fireRocket() { }
+    public RocketController rocket;
+
+    public void fireRocket()
+    {
+        GameObject player = GameObject.FindGameObjectWithTag("PlayerTank");
+        if (player)
+            rocket.fire(player.transform);
+    }
 }
