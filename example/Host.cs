@@ -1,7 +1,6 @@
 // The host's input: each command is what a player (or Unity's input and UI system) would do.
 using System;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 
 public static class Host
@@ -79,7 +78,7 @@ public static class Host
         foreach (UMJDemo_Joystick j in UnityEngine.Object.FindObjectsOfType<UMJDemo_Joystick>())
             if (lift || name == null && j.name.StartsWith("Tank") || j.name == name)
             {
-                j.JSK_Direction = lift ? Vector2.zero : new Vector2(x, y);
+                j.JSK_Direction = new Vector2(x, y);
                 j.JSK_TouchForce = lift ? 0 : 100;
             }
     }
@@ -87,8 +86,7 @@ public static class Host
     /// <summary>What the screen would show of an object: active, position, and its text, fill, value or scale.</summary>
     public static string Show(string name)
     {
-        GameObject go = GameObject.Find(name) ?? UnityEngine.Object.FindObjectsOfType<Transform>()
-            .Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+        GameObject go = GameObject.Find(name) ?? Engine.FindAny(name);
         if (go == null) return name + ": (none)";
         string s = name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + " scale=" + go.transform.localScale;
         if (go.GetComponent<TextMesh>() != null) s += " text=\"" + go.GetComponent<TextMesh>().text + "\"";

@@ -13,8 +13,8 @@ public static partial class Scenes
     /// <summary>Registers every scene the code loads; "MainMenu" is build index 0.</summary>
     public static void Register()
     {
-        Engine.RegisterScene("MainMenu", MainMenu);
-        Engine.RegisterScene("LocaleSelection", LocaleSelection);
+        Engine.RegisterScene("MainMenu", MenuScene);
+        Engine.RegisterScene("LocaleSelection", LocaleScene);
         Engine.RegisterScene("LoadingScene", () => Obj("SwitchScreen").AddComponent<SwitchScreenScript>());
         Engine.RegisterScene("ServerLogin", ServerLogin);
         Engine.RegisterScene("LevelScene1", TutorialLevel);

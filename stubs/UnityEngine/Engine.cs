@@ -54,10 +54,11 @@ namespace UnityEngine
         /// <summary>Loads a scene now: clears the scene, runs its builder, then Awake/OnEnable.</summary>
         public static void LoadScene(string name)
         {
-            foreach (var g in objects.ToArray()) if (!g.prefab && g.transform.p is null) Kill(g);
+            foreach (var g in objects.ToArray()) if (g.transform.p is null) Kill(g);
             Sweep();
             levelStart = now;
             loaded = name;
+            Write("Scene: " + name);
             if (!scenes.TryGetValue(name, out var build)) Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been registered");
             building = true;
             try { build?.Invoke(); } finally { building = false; }
@@ -134,6 +135,9 @@ namespace UnityEngine
             RefreshTree(go);
             return go;
         }
+
+        /// <summary>The scene object of that name, active or not.</summary>
+        public static GameObject FindAny(string name) => objects.Find(g => !g.prefab && !g.dead && g.name == name);
 
         public static void SetKey(KeyCode key, bool down)
         {

@@ -124,6 +124,7 @@ namespace UnityEngine
         }
         public void SendMessage(string methodName) => Engine.Send(this, methodName, null, true);
         public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.Send(this, methodName, value, options == SendMessageOptions.RequireReceiver);
         public Transform transform => (Transform)comps[0];
         public GameObject gameObject => this;   // a GameObject is "attached to itself"
         public bool activeSelf => self;
