@@ -2,6 +2,7 @@
 // the start's own builders, and the start's commands.
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -25,10 +26,20 @@ public static class Play
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
-                if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+                if (t.TypeInitializer != null) Rerun(t);
             }
         Random.seed = 1;
         if (scene != null) Host.Load(scene);
+    }
+
+    // Runs a type initializer again (ConstructorInfo.Invoke skips one that already ran).
+    static void Rerun(System.Type t)
+    {
+        DynamicMethod d = new DynamicMethod("init", null, null, t, true);
+        ILGenerator il = d.GetILGenerator();
+        il.Emit(OpCodes.Call, t.TypeInitializer);
+        il.Emit(OpCodes.Ret);
+        d.Invoke(null, null);
     }
 
     public static void Do(params string[] commands)
