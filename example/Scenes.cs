@@ -46,8 +46,17 @@ public static partial class Scenes
     public static T Add<T>(GameObject go, Action<T> set = null) where T : Component
     {
         T c = go.AddComponent<T>();
+        // Unity serializes a script's array fields as empty arrays, never null.
+        foreach (FieldInfo f in Fields(typeof(T)))
+            if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
         if (set != null) set(c);
         return c;
+    }
+
+    /// <summary>Sets an inspector field by name, private [SerializeField] ones included.</summary>
+    public static void Set(object c, string field, object value)
+    {
+        c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
     }
 
     /// <summary>Fills every unassigned inspector field of c that holds a GameObject, Transform or component with a new

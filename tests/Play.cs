@@ -9,9 +9,29 @@ using Xunit;
 
 public static class Play
 {
+    // The game's statics as at process start. .NET does not rerun a type initializer invoked by reflection, so the
+    // first values are kept and each Fresh puts back copies of them.
+    static readonly System.Collections.Generic.List<(FieldInfo f, object v)> start = new System.Collections.Generic.List<(FieldInfo, object)>();
+
     static Play()
     {
         Scenes.Register();
+        foreach (Assembly a in new[] { typeof(MainMenu).Assembly, typeof(LeanTween).Assembly })
+            foreach (System.Type t in a.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!f.IsLiteral && !f.IsInitOnly) start.Add((f, f.GetValue(null)));
+            }
+    }
+
+    // Collections and plain objects are copied so one test's changes don't reach the next.
+    static object Copy(object v)
+    {
+        if (v == null || v is string || v is System.Delegate || v.GetType().IsValueType) return v;
+        if (v is System.Array a) return a.Clone();
+        if (v is System.Collections.ICollection) return System.Activator.CreateInstance(v.GetType(), v);
+        return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
     }
 
     /// <summary>Starts from a clean slate and loads a scene through the start's builders.</summary>
@@ -20,13 +40,7 @@ public static class Play
         Engine.Clear();
         Engine.Output = null;
         PlayerPrefs.DeleteAll();
-        foreach (Assembly a in new[] { typeof(MainMenu).Assembly, typeof(LeanTween).Assembly })
-            foreach (System.Type t in a.GetTypes().Where(t => !t.IsGenericTypeDefinition))
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
-                if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-            }
+        foreach (var (f, v) in start) f.SetValue(null, Copy(v));
         Random.seed = 1;
         if (scene != null) Host.Load(scene);
     }

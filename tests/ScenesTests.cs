@@ -4,10 +4,12 @@ using Xunit;
 public class ScenesTests
 {
     [Theory]
-    [InlineData("MainMenu"), InlineData("LocaleSelection"), InlineData("LevelScene1"), InlineData("LevelScene2"), InlineData("LevelScene-1")]
+    [InlineData("MainMenu"), InlineData("LocaleSelection"), InlineData("LevelScene1"), InlineData("LevelScene2"), InlineData("LevelScene9"), InlineData("LevelScene-1"), InlineData("LevelScene")]
     public void Each_scene_runs_ten_seconds_without_an_exception(string scene)
     {
-        Play.Fresh(scene);
+        Play.Fresh();
+        LocaleSelectionManager.SetLocale(0);   // a country is chosen before any level is played
+        Host.Load(scene);
         Engine.Run(10, Host.Frame);
         Assert.Empty(Engine.Exceptions);
         Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error:"));
