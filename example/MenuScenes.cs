@@ -5,14 +5,16 @@ public static partial class Scenes
 {
     static void MenuScene()
     {
-        // Camera.main: held at CameraStart for 2 s, then tweened between the tank-area view (0) and the intro view (1).
+        // Camera.main, the workshop camera: held for 2 s at CameraStart, which stands at the tank-area view (target 0)
+        // that a return from gameplay snaps it to and the mission start tweens it to.
         GameObject cam = Obj("MainCamera", null, "MainCamera", new Vector3(0, 3, -12));
         cam.AddComponent<Camera>();
         Add<AnimateTweenUsingPositionRotationArray>(cam, a =>
         {
             a.positionTarget = new[] { new Vector3(0, 2, -8), new Vector3(0, 3, -12) };
             a.rotationTarget = new[] { new Vector3(10, 0, 0), new Vector3(15, 0, 0) };
-            a.temp = Obj("CameraStart", null, null, a.positionTarget[1]);
+            a.temp = Obj("CameraStart", null, null, a.positionTarget[0]);
+            a.temp.transform.localEulerAngles = a.rotationTarget[0];
         });
 
         MainMenu m = Add<MainMenu>(Obj("MainMenu"));
@@ -38,6 +40,7 @@ public static partial class Scenes
         m.BG.gameObject.AddComponent<AudioSource>();
         Fill(Add<LeaderboardViewHandler>(m.Leaderboard.gameObject));
         Fill(Add<IAPScreenHandler>(m.IAPScreen.gameObject));
+        m.RateUs.gameObject.AddComponent<RateUsPanel>();
         m.errorScreen.gameObject.SetActive(false);
         foreach (GameObject bar in m.energyBars) Obj("spark", bar.transform).SetActive(false);
         m.sparks.SetActive(false);
