@@ -28,7 +28,8 @@ public static partial class Scenes
         m.StorePrefab = Fill(Add<NewStoreScript>(Obj("StorePrefab", root)), "guns=2").gameObject;
         m.mEnergyBar = Fill(Add<EnergyBar>(Obj("mEnergyBar", root)), "bars=5");
         m.LevelsMain = (AnimateTweenUsingPositionArray)Child(root, "LevelsMain", typeof(AnimateTweenUsingPositionArray));
-        LevelButtonsInitializer levels = Fill(Add<LevelButtonsInitializer>(Obj("LevelSelectScreen", m.LevelsMain.transform)), "buttons=4");
+        Component select = (Component)Child(root, "LevelSelectScreen", typeof(AnimateTweenUsingPositionArray));
+        LevelButtonsInitializer levels = Fill(Add<LevelButtonsInitializer>(select.gameObject), "buttons=4");
         for (int k = 0; k < levels.buttons.Length; k++) levels.buttons[k].name = "LevelButton" + (k + 1);
         m.LevelSelectScreen = levels.gameObject;
         m.ConnectingScreen = (AnimateTweenUsingPositionArray)Child(root, "ConnectingScreen", typeof(AnimateTweenUsingPositionArray));

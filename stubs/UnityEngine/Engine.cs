@@ -126,6 +126,7 @@ namespace UnityEngine
             now = levelStart = acc = 0; dt = 0; frame = 0;
             keys.Clear(); downs.Clear(); ups.Clear(); mouse = mouseDown = mouseUp = false; mousePos = default;
             Log.Clear(); Exceptions.Clear(); QuitRequested = false; OpenedURLs.Clear();
+            SignInAnswer = false;
         }
 
         /// <summary>Takes an object (and its children) out of the scene: a prefab.</summary>
