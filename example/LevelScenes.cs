@@ -36,7 +36,6 @@ public static partial class Scenes
         Fill(t);
         foreach (Transform h in new[] { t.FireButton, t.ZoomButton, t.Left, t.Right, t.JoystickPressArrow, t.ZoomArrow }) h.gameObject.SetActive(false);
         Pickup(Add<PowerUpSpawner>(Obj("PowerUps")).transform, Pick.SHIELD, new Vector3(0, 1, 5));
-        Soldiers(110);
     }
 
     static void CombatLevel(int level)
@@ -49,7 +48,7 @@ public static partial class Scenes
         for (int i = 1; i <= tanks; i++)
         {
             EnemyTankAI ai = Enemy("Tank", i, new Vector3(30 * i - 60, 1, 30 + 15 * i));
-            // Unity leaves this private array empty; filled here so a test can switch enforceTPath on.
+            // The first tank's enforced path, followed when enforceTPath is on.
             if (i == 1) Set(ai, "enfPoints", enforced);
         }
         for (int i = 1; i <= bots; i++) Enemy("Bot", i, new Vector3(27 * i - 39, 1, 18 * i + 14));
@@ -184,7 +183,7 @@ public static partial class Scenes
         UMJDemo_Joystick tankStick = Add<UMJDemo_Joystick>(Obj("TankStick", dbl.transform));
         UMJDemo_Joystick turretStick = Add<UMJDemo_Joystick>(Obj("TurretStick", dbl.transform));
         hud = Obj("HUD", h).transform;
-        Add<UISprite>(Obj("Aim", hud));
+        Add<UISprite>(Obj("Aim", hud)).transform.localScale = Vector3.one * 2;   // the lock shrinks it by 1
         HudScript hs = Fill(Add<HudScript>(hc));
         Set(Add<Tank3DLevelController>(Obj("LevelController")), "hudscript", hs);
 
@@ -284,7 +283,7 @@ public static partial class Scenes
         return root.transform;
     }
 
-    // Two soldiers (tag EnemyUnit): while any is left, the level completes only when every counted enemy is dead.
+    // Two soldiers (tag EnemyUnit), animated; not counted as enemies.
     static void Soldiers(float z)
     {
         for (int i = 1; i <= 2; i++)

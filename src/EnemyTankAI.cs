@@ -98,6 +98,7 @@ public class EnemyTankAI : MonoBehaviour {
     private bool attackWhileMoving;
     private Quaternion initialRotation;
 
+    [SerializeField]
     private EnforcedPoint[] enfPoints;
     private int enforceIndex;
 
@@ -679,8 +680,7 @@ public class EnemyTankAI : MonoBehaviour {
         {
             if (enforceIndex == 0)
             {
-                // enfPoints is never assigned in this class, so it must be filled before
-                // enforceTPath is set.
+                // enfPoints is wired in the scene; it must be filled before enforceTPath is set.
                 agent.SetDestination(enfPoints[enforceIndex].transform.position);
                 enforceIndex++;
             }

@@ -91,7 +91,8 @@ public class PowerUpManager : MonoBehaviour {
         // added only once.
         if (!NitrousEffect.activeSelf)
         {
-            // TorqueIncrease is never assigned, so it stays 0 and adds nothing.
+            // The increase is PercentageIncrease of forwardTorque; DeActivateNitrous takes it back.
+            TorqueIncrease = GetComponent<TankController>().forwardTorque * PercentageIncrease / 100;
             GetComponent<TankController>().forwardTorque += TorqueIncrease;
             NitrousEffect.SetActive(true);
             blurScript.enabled  = true;

@@ -119,14 +119,14 @@ public class Tank3DLevelController : MonoBehaviour
     }
 
     /// <summary>
-    /// Also completes the level when no EnemyUnit or SAM objects remain, even if the count is above
+    /// Also completes the level when no EnemyTank or SAM objects remain, even if the count is above
     /// zero. The kill number is logged after the decrement, so the third kill logs TankDestroyed3.
     /// </summary>
     void EnemyDied()
     {
         enemyCount--;
         hudscript.UpdateEnemyCountAndBar(totalEnemies - enemyCount, totalEnemies);
-        if (enemyCount <= 0 || ((GameObject.FindGameObjectsWithTag("EnemyUnit").Length + GameObject.FindGameObjectsWithTag("SAM").Length) == 0))
+        if (enemyCount <= 0 || ((GameObject.FindGameObjectsWithTag("EnemyTank").Length + GameObject.FindGameObjectsWithTag("SAM").Length) == 0))
         {
             SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Tank3DMenuTutorialManager.GetTutorialLevelTrack().ToString() + ":Success");
             hudscript.lvlComplete();
