@@ -74,8 +74,11 @@ public class LevelTests
     public void Arrow_keys_and_the_double_joystick_drive_the_tank_and_turn_its_turret()
     {
         Level();
-        Play.Do("hold UpArrow", "wait 1", "release UpArrow");
+        WheelCollider wheel = Play.Get<WheelCollider>("Wheel0");
+        Play.Do("hold UpArrow", "wait 1");
         Assert.True(Pos("PlayerTank").z > 1);
+        Play.Do("release UpArrow", "wait 0.02");
+        Assert.Equal(0, wheel.motorTorque);
         Play.Do("hold RightArrow", "wait 0.5", "release RightArrow");
         float yaw = Yaw("PlayerTank");
         Assert.InRange(yaw, 1, 90);
@@ -87,6 +90,9 @@ public class LevelTests
         Play.Do("drag 0 100", "drag 100 0 TurretStick", "wait 1", "lift");
         Assert.True(Vector3.Distance(at, Pos("PlayerTank")) > 1);
         Assert.Equal(5, Mathf.DeltaAngle(Yaw("PlayerTank"), Yaw("TankTurret")), 0);   // -5 + 10
+        Play.Do("drag 50 50", "drag 30 0 TurretStick", "wait 0.5");   // inside both dead zones
+        Assert.Equal(0, wheel.motorTorque);
+        Assert.Equal(5, Mathf.DeltaAngle(Yaw("PlayerTank"), Yaw("TankTurret")), 0);
     }
 
     [Fact]
@@ -202,6 +208,7 @@ public class LevelTests
         Assert.Equal(2, Constants.currentCoin);
         Assert.Equal(new Color(0, 0, 0, 0), h.GetComponent<Renderer>().material.color);
         Assert.Equal("1/4", Play.Get<TextMesh>("killText").text);
+        Assert.Equal(0.25f, Play.Obj("killBar").transform.localScale.x);
         Assert.False(Play.Obj("levelCompletePanel").activeSelf);
         Play.Do("wait 3");
         Assert.Null(Play.Obj("Tank2"));
@@ -417,6 +424,7 @@ public class LevelTests
         Assert.Equal(0, agent.speed);
         Play.Do("wait 9.8");
         Assert.Equal(0, agent.speed);
+        Assert.Equal(100, h.health);   // frozen enemies hold their fire
         Play.Do("wait 0.2");
         Assert.Equal(3.5f, agent.speed);
     }
