@@ -88,7 +88,7 @@ public static partial class Scenes
         {
             GameObject b = Obj("Barrel" + (i + 1), barrels.transform, null, new Vector3(1.5f * i, 0, 0));
             Add<Renderer>(b);
-            Add<Rigidbody>(b, r => r.mass = 50);
+            Add<Rigidbody>(b);
             Add<SphereCollider>(b, s => s.radius = 0.6f);
             ex[i] = Add<Explosive>(b);
         }

@@ -65,8 +65,9 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
         Tank3DEncounter.OnTankEncounter -= OnTankEncounter;
         CameraEffects.OnZoomChanged -= OnZoomChanged;
         PowerUpManager.OnShiledPickedEvent -= OnShieldPicked;
-        // Clears the static halts so that later play is not left locked; HaltTurning and
-        // HaltRightRotation are not reset here.
+        // Clears the static halts so that later play is not left locked.
+        HaltTurning = false;
+        HaltRightRotation = false;
         HaltMovement = false;
         HaltRotation = false;
         HaltLeftRotation = false;
@@ -301,6 +302,7 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
 
         ButtonZoom.gameObject.SetActive(true);
         ZoomArrow.gameObject.SetActive(true);
+        ButtonFire.gameObject.SetActive(true);
 
         // A negative x scale mirrors the arrow while it pulses.
         LeanTween.scale(ZoomArrow.gameObject, new Vector2(-1, 1) * 0.7f, 0.5f).setLoopPingPong();
@@ -460,7 +462,6 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
             StartCoroutine(WaitTankKill(3));
             ZoomArrow.gameObject.SetActive(false);
             ZoomButton.gameObject.SetActive(false);
-            ButtonFire.gameObject.SetActive(false);
         }
     }
 
