@@ -158,6 +158,7 @@ public class StoreTutorialTests
         PlayComponentsAnim play = Play.Get<PlayComponentsAnim>("PlayButton");
         Assert.All(play.ButtonUpComp, p => Assert.True(p.gameObject.activeInHierarchy && p.transform.localPosition == p.positionTarget[0]));
         Assert.True(mask.localPosition.x > 0);
+        Play.Do("wait 0.5", "send MainCamera MoveToPostion 1", "wait 1");
         Assert.Equal(new Vector3(0, 3, -12), Camera.main.transform.localPosition);
         Play.Do("click PlayButton", "send MainMenu OnPlayButtonPressed", "wait 2");
         Assert.False(play.UpComp.activeSelf);
