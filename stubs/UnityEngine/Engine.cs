@@ -41,7 +41,7 @@ namespace UnityEngine
         internal static float dt;
         static int frame;
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), downs = new HashSet<KeyCode>(), ups = new HashSet<KeyCode>();
-        internal static bool mouse, mouseDown, mouseUp;
+        internal static bool mouse, mouseDown;
         internal static Vector3 mousePos;
 
         /// <summary>Registers a scene builder; registration order gives the build index.</summary>
@@ -95,7 +95,7 @@ namespace UnityEngine
             while (doomed.Count > 0) { var d = doomed.ToArray(); doomed.Clear(); foreach (var o in d) Kill(o); }
             Sweep();
             if (pendingLoad != null) { var n = pendingLoad; pendingLoad = null; LoadScene(n); }
-            downs.Clear(); ups.Clear(); mouseDown = mouseUp = false;
+            downs.Clear(); ups.Clear(); mouseDown = false;
         }
 
         // Scripts enabled or created during a frame get Start at the next frame start.
@@ -124,7 +124,7 @@ namespace UnityEngine
             Physics.Reset();
             pendingLoad = null; loaded = "";
             now = levelStart = acc = 0; dt = 0; frame = 0;
-            keys.Clear(); downs.Clear(); ups.Clear(); mouse = mouseDown = mouseUp = false; mousePos = default;
+            keys.Clear(); downs.Clear(); ups.Clear(); mouse = mouseDown = false; mousePos = default;
             Log.Clear(); Exceptions.Clear(); QuitRequested = false; OpenedURLs.Clear();
             SignInAnswer = false;
         }
@@ -151,7 +151,7 @@ namespace UnityEngine
             mousePos = position;
             if (down == mouse) return;
             mouse = down;
-            if (down) mouseDown = true; else mouseUp = true;
+            if (down) mouseDown = true;
         }
 
         internal static void Write(string line) { Log.Add(line); Output?.Invoke(line); }
@@ -367,7 +367,6 @@ namespace UnityEngine
     public sealed class Debug
     {
         public static void Log(object message) => Engine.Write(Str(message));
-        public static void LogWarning(object message) => Engine.Write("Warning: " + Str(message));
         public static void LogError(object message) => Engine.Write("Error: " + Str(message));
         public static void LogException(Exception exception)
         {
@@ -392,7 +391,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => Engine.ups.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && Engine.mouseDown;
         public static bool GetMouseButton(int button) => button == 0 && Engine.mouse;
-        public static bool GetMouseButtonUp(int button) => button == 0 && Engine.mouseUp;
         public static Vector3 mousePosition => Engine.mousePos;
     }
 
