@@ -1,6 +1,7 @@
 // The host's input: each command is what a player (or Unity's input and UI system) would do.
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 public static class Host
@@ -14,7 +15,7 @@ public static class Host
     }
 
     /// <summary>Runs one command: wait S, key K, hold K|NAME, release K|NAME, click NAME, send NAME METHOD [ARG],
-    /// drag X Y [NAME], lift, mouse X Y down|up, load SCENE, show NAME.</summary>
+    /// drag X Y [NAME], lift, mouse X Y down|up, load SCENE, show NAME, fail MESSAGE.</summary>
     public static void Execute(string line)
     {
         string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -32,6 +33,7 @@ public static class Host
             case "mouse": Engine.SetMouse(new Vector3(F(w[1]), F(w[2]), 0), w[3] == "down"); break;
             case "load": Load(w[1]); return;
             case "show": Console.WriteLine(Show(w[1])); return;
+            case "fail": ServerCallHandler.SimulatedError = string.Join(" ", w, 1, w.Length - 1); return;
             default: Console.WriteLine("Unknown command: " + line); return;
         }
         Engine.Step(Frame);
@@ -83,16 +85,24 @@ public static class Host
             }
     }
 
-    /// <summary>What the screen would show of an object: active, position, and its text, fill, value or scale.</summary>
+    /// <summary>What the screen would show of an object: active, position, scale, rotation, and its text, fill, value,
+    /// sound, animator parameters or particles.</summary>
     public static string Show(string name)
     {
         GameObject go = GameObject.Find(name) ?? Engine.FindAny(name);
         if (go == null) return name + ": (none)";
-        string s = name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + " scale=" + go.transform.localScale;
+        string s = name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + " scale=" + go.transform.localScale
+            + " rotation=" + go.transform.eulerAngles;
         if (go.GetComponent<TextMesh>() != null) s += " text=\"" + go.GetComponent<TextMesh>().text + "\"";
         if (go.GetComponent<UILabel>() != null) s += " text=\"" + go.GetComponent<UILabel>().text + "\"";
         if (go.GetComponent<UISprite>() != null) s += " fill=" + go.GetComponent<UISprite>().fillAmount;
         if (go.GetComponent<UISlider>() != null) s += " value=" + go.GetComponent<UISlider>().value;
+        AudioSource a = go.GetComponent<AudioSource>();
+        if (a != null) s += " playing=" + a.isPlaying + " played=" + a.PlayCount;
+        Animator an = go.GetComponent<Animator>();
+        if (an != null) s += " parameters={" + string.Join(", ", an.Parameters.Select(p => p.Key + "=" + p.Value)) + "}";
+        if (go.GetComponent<ParticleEmitter>() != null) s += " emit=" + go.GetComponent<ParticleEmitter>().emit;
+        if (go.GetComponent<ParticleSystem>() != null) s += " particles=" + go.GetComponent<ParticleSystem>().isPlaying;
         return s;
     }
 }

@@ -48,8 +48,9 @@ public static partial class Scenes
         for (int i = 1; i <= tanks; i++)
         {
             EnemyTankAI ai = Enemy("Tank", i, new Vector3(30 * i - 60, 1, 30 + 15 * i));
-            // The first tank's enforced path, followed when enforceTPath is on.
-            if (i == 1) Set(ai, "enfPoints", enforced);
+            // The first tank follows the enforced path; in even levels the second one hides at a safe point.
+            if (i == 1) { Set(ai, "enfPoints", enforced); ai.enforceTPath = true; }
+            ai.Hide = i == 2 && level % 2 == 0;
         }
         for (int i = 1; i <= bots; i++) Enemy("Bot", i, new Vector3(27 * i - 39, 1, 18 * i + 14));
         Add<SafePoints>(Obj("SafePoint1", null, null, new Vector3(-40, 0, 60)));
@@ -88,7 +89,7 @@ public static partial class Scenes
             GameObject b = Obj("Barrel" + (i + 1), barrels.transform, null, new Vector3(1.5f * i, 0, 0));
             Add<Renderer>(b);
             Add<Rigidbody>(b);
-            Add<SphereCollider>(b, s => s.radius = 0.6f);
+            Add<BoxCollider>(b, c => c.size = new Vector3(1.2f, 4, 1.2f));   // up to the height of the player's rockets
             ex[i] = Add<Explosive>(b);
         }
         Add<ExplosionManager>(barrels, m => m.Explosives = ex);
@@ -103,11 +104,11 @@ public static partial class Scenes
 
         // Hover ship: wanders, and its AI child fires its gun when the player comes within 80.
         GameObject ship = Obj("HoverShip", null, null, new Vector3(-40, 3, 90));
-        ship.transform.rotation = Quaternion.LookRotation(-ship.transform.position);
         Add<Renderer>(ship);
         Add<HealthController>(ship, h => h.explosionParticle = explosion);
         Add<MoveShip>(ship);
         ShipController gun = Add<ShipController>(ship, s => s.rocket = Muzzle(ship.transform, ship, Vector3.forward * 2, 5));
+        ship.transform.rotation = Quaternion.LookRotation(-ship.transform.position);   // the muzzle turns with it
         Add<AIController>(Obj("AI", ship.transform), a => { a.tankObject = ship; a.isHoverShip = true; a.shipController = gun; a.minTime = 3; a.maxTime = 6; });
 
         GameObject chute = Obj("Parachute", null, null, new Vector3(20, 25, 60));

@@ -38,7 +38,8 @@ public static partial class Scenes
         m.connectingScreenTxt = Obj("connectingScreenTxt", m.ConnectingScreen.transform).AddComponent<TextMesh>();
         Fill(m, "energyBars=5", "healthBars=10", "fire=2");
 
-        m.BG.gameObject.AddComponent<AudioSource>();
+        // The menu music is one AudioSource: BG's, which EnergyManager sits beside.
+        Add<EnergyManager>(m.BG.gameObject).gameObject.AddComponent<AudioSource>();
         Fill(Add<LeaderboardViewHandler>(m.Leaderboard.gameObject));
         Fill(Add<IAPScreenHandler>(m.IAPScreen.gameObject));
         m.RateUs.gameObject.AddComponent<RateUsPanel>();
@@ -62,7 +63,6 @@ public static partial class Scenes
         Fill(Add<AnimateMask>(pb, a => { a.IsPingPong = true; a.targetPosition = new Vector3(3, 0, 0); }), "-ScalingObject");
         Add<tk2dButton>(pb, b => { b.targetObject = pb; b.messageName = "buttonClickAnim"; });
 
-        Add<EnergyManager>(Obj("EnergyManager")).gameObject.AddComponent<AudioSource>();
         Fill(Add<EnvironmentManager>(Obj("Environment", null, Constants.T_ENV_LOCATOR)));
         Fill(Add<MenuDoorOpenPlayButtonHook>(Obj("GarageDoor"), d => d.openPosition = new Vector3(0, 4, 0)));
         Fill(Add<Tank3DSoundManager>(Obj("SoundManager")));

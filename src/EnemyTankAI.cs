@@ -536,8 +536,7 @@ public class EnemyTankAI : MonoBehaviour {
             return;
         }
         distance  = Vector3.Distance(PlayerTank.transform.position, transform.position);
-        // The direction is taken from the parent, but the ray starts at this transform.
-        direction = (PlayerTank.transform.position - transform.parent.position);
+        direction = (PlayerTank.transform.position - transform.position);
         direction = direction / direction.magnitude;
         Physics.Raycast(transform.position, direction, out hit);
         Debug.DrawLine(transform.position, (gameObject.transform.position + direction) * 200f);

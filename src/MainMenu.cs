@@ -320,18 +320,18 @@ public class MainMenu : MonoBehaviour {
                         ServerCallHandler.PrintMessageInLog("Leaderboard Success: " + message);
                         leaderboardStatus = 1;
                         LoadValuesFromLeaderboard(leaderBoard, news);
-                        // The connecting screen is hidden only if the leaderboard button opened
-                        // it. On failure it is not hidden here, so it stays up.
-                        if (isShowingConnectingForLeaderboard)
-                        {
-                            isShowingConnectingForLeaderboard = false;
-                            HideConnectingScreen();
-                        }
                         break;
                     default:
                         ServerCallHandler.PrintMessageInLog("Network error: " + message);
                         leaderboardStatus = -1;
                         break;
+                }
+                // The connecting screen is hidden only if the leaderboard button opened
+                // it, on success and on failure alike.
+                if (isShowingConnectingForLeaderboard)
+                {
+                    isShowingConnectingForLeaderboard = false;
+                    HideConnectingScreen();
                 }
             }
         );
@@ -1128,7 +1128,7 @@ public class MainMenu : MonoBehaviour {
         isLeaderboardView = true;
         Leaderboard.MoveToPostion(0);
         // leaderboardStatus is 0 while loading, 1 when loaded, and -1 when it failed. While
-        // loading, the connecting screen stays up until LoadLeaderboard's success path hides it.
+        // loading, the connecting screen stays up until LoadLeaderboard's answer hides it.
         // After a failure, the monthly tab is requested directly.
         if (leaderboardStatus == 0)
         {

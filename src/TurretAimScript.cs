@@ -146,7 +146,7 @@ public class TurretAimScript : MonoBehaviour {
             RaycastHit mhit;
             if (Physics.Raycast(_RocketCont.gameObject.transform.position, fwd, out mhit))
             {
-                if (mhit.collider.transform.parent.gameObject == tank.transform.gameObject)
+                if (mhit.collider.transform.parent == tank)
                 {
                     screenPos = MainCameraObject.WorldToScreenPoint(mhit.collider.gameObject.transform.position);
                     targetRetireTime = 0f;

@@ -1,4 +1,4 @@
-// The level jobs (issue 7, jobs 1-7), played from the level scenes, and the rules they rest on.
+// The level jobs (1-7), played from the level scenes, and the rules they rest on.
 using UnityEngine;
 using Xunit;
 using Pick = PickUpItem.PickUpItemEnumeration;
@@ -284,13 +284,16 @@ public class LevelTests
 
     // Job 6
     [Fact]
-    public void Enemy_tanks_close_in_on_the_player_turn_their_turret_and_fire()
+    public void An_enemy_tank_closes_in_on_the_player_turns_its_turret_and_fires()
     {
         Level();
-        float d1 = Flat(Pos("Tank1"), Vector3.zero), d2 = Flat(Pos("Tank2"), Vector3.zero);
+        Play.Obj("Tank1").SetActive(false);
+        Play.Obj("Bot1").SetActive(false);
+        EnemyTankAI ai = In<EnemyTankAI>("Tank2");
+        ai.transform.position += new Vector3(40, 0, 0);   // the body has driven off its holder
+        float d = Flat(ai.transform.position, Vector3.zero);
         Play.Do("wait 7");
-        Assert.True(Flat(In<EnemyTankAI>("Tank1").transform.position, Vector3.zero) < d1 - 10);
-        Assert.True(Flat(In<EnemyTankAI>("Tank2").transform.position, Vector3.zero) < d2 - 10);
+        Assert.True(Flat(ai.transform.position, Vector3.zero) < d - 10);
         Assert.True(Health("PlayerTank").health < 100);
     }
 
@@ -299,6 +302,7 @@ public class LevelTests
     {
         Level("LevelScene3");
         EnemyTankAI zigzag = In<EnemyTankAI>("Tank1"), circle = In<EnemyTankAI>("Tank3");
+        zigzag.enforceTPath = false;                   // off its enforced path
         Assert.Equal(7, zigzag.TargetPositionIndex);   // 0 mirrored
         Assert.Equal(0, circle.TargetPositionIndex);
         zigzag.StoppingDistance = circle.StoppingDistance = 1000;   // every point counts as reached
@@ -311,23 +315,20 @@ public class LevelTests
     }
 
     [Fact]
-    public void An_enemy_tank_hides_at_a_safe_point_and_follows_an_enforced_path()
+    public void One_enemy_tank_follows_its_enforced_path_and_another_hides_at_a_safe_point()
     {
         Level();
-        EnemyTankAI ai = In<EnemyTankAI>("Tank1");
+        EnemyTankAI ai = In<EnemyTankAI>("Tank1"), hider = In<EnemyTankAI>("Tank2");
         NavMeshAgent agent = ai.GetComponent<NavMeshAgent>();
-        ai.Hide = true;
-        ai.StoppingDistance = 1000;
-        Play.Do("wait 0.02");
-        ai.StoppingDistance = 2;
-        Assert.False(ai.Hide);
-        Assert.Equal(Flat(ai.transform.position, Pos("SafePoint1")), agent.remainingDistance, 2);
-
-        ai.enforceTPath = true;
-        Play.Do("wait 0.02");
         Assert.Equal(Flat(ai.transform.position, Pos("EnforcedPoint1")), agent.remainingDistance, 2);
         Play.Do("wait 1.5");
         Assert.Equal(Flat(ai.transform.position, Pos("EnforcedPoint2")), agent.remainingDistance, 2);
+
+        Assert.True(hider.Hide);
+        hider.StoppingDistance = 1000;   // its ring point counts as reached
+        Play.Do("wait 0.02");
+        Assert.False(hider.Hide);
+        Assert.Equal(Flat(hider.transform.position, Pos("SafePoint1")), hider.GetComponent<NavMeshAgent>().remainingDistance, 2);
     }
 
     [Fact]
@@ -348,9 +349,13 @@ public class LevelTests
         Transform muzzle = Play.Obj("HoverShip").transform.Find("Muzzle");
         Play.Do("wait 1");
         Assert.Equal(0, muzzle.childCount);
-        Play.Obj("PlayerTank").transform.position = Pos("HoverShip") + new Vector3(0, -3, -60);
+        Play.Obj("PlayerTank").transform.position = new Vector3(-16, 0, 36);   // in range, ahead of the ship
         Play.Do("wait 0.1");
         Assert.Equal(1, muzzle.childCount);   // its launch smoke
+        Transform shot = Object.FindObjectOfType<RocketScript>().transform;
+        float d = Vector3.Distance(shot.position, Pos("PlayerTank"));
+        Play.Do("wait 0.1");
+        Assert.True(Vector3.Distance(shot.position, Pos("PlayerTank")) < d - 5);   // it flies at the player
     }
 
     [Fact]

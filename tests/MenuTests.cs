@@ -134,7 +134,7 @@ public class MenuTests
     public void Options_toggle_the_saved_settings_and_the_menu_music()
     {
         MainMenu m = Menu();
-        AudioSource music = Play.Get<AudioSource>("EnergyManager");
+        AudioSource music = Play.Get<AudioSource>("BG");   // the menu music MainMenu.Start plays
         Assert.True(music.isPlaying);
         Play.Do("send MainMenu OnOptionsPressed", "wait 1.5");
         Assert.True(Shown("OptionsMenu"));
@@ -211,12 +211,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void Leaderboard_after_a_failed_load_asks_for_the_board_again()
+    public void Leaderboard_pressed_while_its_load_fails_hides_the_connecting_screen_and_asks_again()
     {
         Menu(() => ServerCallHandler.SimulatedError = "down");
-        Play.Do("wait 1", "send MainMenu OnLeaderboardPressed", "wait 1");
-        Assert.Equal("1", Text("countText"));
+        Play.Do("send MainMenu OnLeaderboardPressed", "wait 1");
         Assert.False(Shown("ConnectingScreen"));
+        Play.Do("key Escape", "wait 1");
+        Assert.False(Shown("Leaderboard"));
+        Play.Do("send MainMenu OnLeaderboardPressed", "wait 1");
+        Assert.Equal("1", Text("countText"));
     }
 
     [Fact]

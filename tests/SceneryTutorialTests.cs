@@ -85,8 +85,10 @@ public class SceneryTutorialTests
     public void A_rocket_hitting_a_barrel_sets_off_the_group_one_by_one()
     {
         Level();
-        // The turret cannot pitch: its muzzle is pointed at the barrel, as the tutorial's aim points it at a robot.
-        Play.Obj("TankTurret").transform.Find("Muzzle").LookAt(Play.Obj("Barrel2").transform.position + Vector3.up * 0.5f);
+        // The muzzle turns level toward the group; the rocket flies at its height into the barrel in its way.
+        Transform muzzle = Play.Obj("TankTurret").transform.Find("Muzzle");
+        Vector3 barrel = Play.Obj("Barrel1").transform.position;
+        muzzle.LookAt(new Vector3(barrel.x, muzzle.position.y, barrel.z));
         Play.Do("click fireBTN");
         Until(() => Count("BarrelExplosion(Clone)") == 1, 1);
         Assert.Equal(1, Count("Explosion(Clone)"));                // the rocket's own blast
@@ -136,6 +138,7 @@ public class SceneryTutorialTests
         Kill("Robot1");
         Until(() => Says("Great! now try targeting farther enemy robots by swiping left"), 5);
         Assert.False(Play.Obj("fireBTN").activeSelf);
+        Play.Do("key Space");                                      // a shot still flies as the lock-on looks for robot 2
 
         Play.Do("mouse 900 300 down", "mouse 450 300 down", "mouse 450 300 up");
         Until(() => Says("Aim and hit fire button"), 1);

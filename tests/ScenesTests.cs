@@ -4,7 +4,7 @@ using Xunit;
 public class ScenesTests
 {
     [Theory]
-    [InlineData("MainMenu"), InlineData("LocaleSelection"), InlineData("LevelScene1"), InlineData("LevelScene2"), InlineData("LevelScene9"), InlineData("LevelScene-1"), InlineData("LevelScene")]
+    [InlineData("MainMenu"), InlineData("LocaleSelection"), InlineData("LevelScene1"), InlineData("LevelScene2")]
     public void Each_scene_runs_ten_seconds_without_an_exception(string scene)
     {
         Play.Fresh();

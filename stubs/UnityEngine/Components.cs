@@ -372,6 +372,8 @@ namespace UnityEngine
         public float GetFloat(string name) => values.TryGetValue(name, out var v) && v is float f ? f : 0;
         public int GetInteger(string name) => values.TryGetValue(name, out var v) && v is int i ? i : 0;
         public bool GetBool(string name) => values.TryGetValue(name, out var v) && v is bool b && b;
+        /// <summary>Host: the parameters set so far (nothing is animated).</summary>
+        public IEnumerable<KeyValuePair<string, object>> Parameters => values;
     }
     public sealed class Animation : Behaviour, IEnumerable
     {
