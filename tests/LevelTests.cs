@@ -5,20 +5,10 @@ using Pick = PickUpItem.PickUpItemEnumeration;
 
 public class LevelTests
 {
-    // A fresh game with a country chosen; set runs before the scene loads (prefs, statics).
-    static void Level(string scene = "LevelScene2", System.Action set = null)
-    {
-        Play.Fresh();
-        LocaleSelectionManager.SetLocale(0);
-        if (set != null) set();
-        Host.Load(scene);
-    }
-
     static void Robot() { PlayerPrefs.SetInt("SELECTED_GUN", 2); }
     static T In<T>(string root) where T : Component { return Play.Obj(root).GetComponentInChildren<T>(); }
     static HealthController Health(string root) { return In<HealthController>(root); }
     static float Yaw(string name) { return Play.Obj(name).transform.eulerAngles.y; }
-    static Vector3 Pos(string name) { return Play.Obj(name).transform.position; }
     static float Flat(Vector3 a, Vector3 b) { a.y = b.y; return Vector3.Distance(a, b); }
     static int Count<T>() where T : Object { return Object.FindObjectsOfType<T>().Length; }
 
@@ -26,7 +16,7 @@ public class LevelTests
     [Fact]
     public void Start_activates_the_selected_tank_with_its_stats_and_the_toggle_switches_joysticks()
     {
-        Level("LevelScene2", () =>
+        Play.Level("LevelScene2", () =>
         {
             PreferenceManager.setAirGunStability(0, 150);
             PreferenceManager.setAirGunZoom(0, 2);
@@ -54,7 +44,7 @@ public class LevelTests
     [Fact]
     public void A_promo_retry_loads_the_promo_tank_and_the_joystick_choice_lasts_across_loads()
     {
-        Level("LevelScene2", () => { Constants.retryWithPromoTank = true; Constants.discountedWeaponInfo = new WeaponInfo { id = 2 }; });
+        Play.Level("LevelScene2", () => { Constants.retryWithPromoTank = true; Constants.discountedWeaponInfo = new WeaponInfo { id = 2 }; });
         Assert.True(Play.Obj("PlayerTank2").activeSelf);
         Assert.False(Play.Obj("PlayerTank").activeSelf);
         Assert.Same(Play.Obj("PlayerTank2").transform.Find("CameraPivot"), Object.FindObjectOfType<SmoothFollow>().target);
@@ -73,10 +63,10 @@ public class LevelTests
     [Fact]
     public void Arrow_keys_and_the_double_joystick_drive_the_tank_and_turn_its_turret()
     {
-        Level();
+        Play.Level();
         WheelCollider wheel = Play.Get<WheelCollider>("Wheel0");
         Play.Do("hold UpArrow", "wait 1");
-        Assert.True(Pos("PlayerTank").z > 1);
+        Assert.True(Play.Pos("PlayerTank").z > 1);
         Play.Do("release UpArrow", "wait 0.02");
         Assert.Equal(0, wheel.motorTorque);
         Play.Do("hold RightArrow", "wait 0.5", "release RightArrow");
@@ -86,9 +76,9 @@ public class LevelTests
         Assert.Equal(-5, Mathf.DeltaAngle(Yaw("PlayerTank"), Yaw("TankTurret")), 0);
 
         Play.Do("click JoyToggle", "wait 0.5");
-        Vector3 at = Pos("PlayerTank");
+        Vector3 at = Play.Pos("PlayerTank");
         Play.Do("drag 0 100", "drag 100 0 TurretStick", "wait 1", "lift");
-        Assert.True(Vector3.Distance(at, Pos("PlayerTank")) > 1);
+        Assert.True(Vector3.Distance(at, Play.Pos("PlayerTank")) > 1);
         Assert.Equal(5, Mathf.DeltaAngle(Yaw("PlayerTank"), Yaw("TankTurret")), 0);   // -5 + 10
         Play.Do("drag 50 50", "drag 30 0 TurretStick", "wait 0.5");   // inside both dead zones
         Assert.Equal(0, wheel.motorTorque);
@@ -98,7 +88,7 @@ public class LevelTests
     [Fact]
     public void The_single_joystick_turns_the_robot_and_feeds_its_animator_unless_the_tutorial_halts_it()
     {
-        Level("LevelScene2", Robot);
+        Play.Level("LevelScene2", Robot);
         Animator anim = Play.Get<Animator>("PlayerTank2");
         Play.Do("drag 0.6 0.8", "wait 0.2");
         Assert.Equal(0.6f, anim.GetFloat("Vertical"));
@@ -121,7 +111,7 @@ public class LevelTests
     [Fact]
     public void A_tank_with_no_wheel_grounded_for_five_seconds_is_set_upright()
     {
-        Level();
+        Play.Level();
         Transform tank = Play.Obj("PlayerTank").transform;
         tank.GetComponent<Rigidbody>().isKinematic = true;   // stuck on its side in the air
         tank.position = new Vector3(0, 3, 0);
@@ -138,7 +128,7 @@ public class LevelTests
     [Fact]
     public void Space_launches_a_rocket_that_hits_the_enemy_ahead_and_shakes_the_camera()
     {
-        Level();
+        Play.Level();
         Play.Do("key Space");
         Assert.True(Play.Get<CameraShake>("MainCamera").enabled);
         Assert.Equal(1, Count<RocketScript>());
@@ -152,11 +142,11 @@ public class LevelTests
     [Fact]
     public void The_fire_buttons_fire_the_tank_or_the_robot_and_reload_over_the_rate_of_fire()
     {
-        Level();
+        Play.Level();
         Play.Do("click fireBTN", "wait 0.5");
         Assert.Equal(80, Health("Tank2").health);
 
-        Level("LevelScene2", Robot);
+        Play.Level("LevelScene2", Robot);
         UISprite bar = Play.Get<UISprite>("ReloadBar");
         Play.Do("send HUDCamera fireButton");
         Assert.Equal(2, Count<RocketScript>());   // a target under the ray: two homing missiles
@@ -182,7 +172,7 @@ public class LevelTests
     [Fact]
     public void The_aim_sits_over_the_enemy_under_the_ray_else_the_first_visible_target_else_off_screen()
     {
-        Level();
+        Play.Level();
         Camera cam = Camera.main;
         Vector3 p = cam.WorldToScreenPoint(Play.Obj("Tank2").transform.Find("EnemyTank").position);
         Transform aim = Play.Obj("Aim").transform;
@@ -200,7 +190,7 @@ public class LevelTests
     [Fact]
     public void A_kill_pays_out_counts_on_the_hud_and_the_wreck_is_blackened_and_removed()
     {
-        Level("LevelScene2", () => PreferenceManager.setAirGunDamage(0, 50));
+        Play.Level("LevelScene2", () => PreferenceManager.setAirGunDamage(0, 50));
         Play.Do("key Space", "wait 1");
         HealthController h = Health("Tank2");
         Assert.Equal(0, h.health);
@@ -217,7 +207,7 @@ public class LevelTests
     [Fact]
     public void The_last_enemy_completes_the_level_once_banks_the_rewards_and_returns_to_the_menu()
     {
-        Level("LevelScene2", () => { Constants.Selected_Level = 2; PlayerPrefs.SetInt("PLAYER_CASH", 100); });
+        Play.Level("LevelScene2", () => { Constants.Selected_Level = 2; PlayerPrefs.SetInt("PLAYER_CASH", 100); });
         foreach (string e in new[] { "Tank1", "Tank2", "Bot1", "SAM" }) Health(e).getHitWithDamage(1000);
         Play.Do("wait 0.3");
         Assert.True(Play.Obj("levelCompletePanel").activeSelf);
@@ -241,7 +231,7 @@ public class LevelTests
     [Fact]
     public void The_players_death_ends_the_level_as_game_over()
     {
-        Level();
+        Play.Level();
         Health("PlayerTank").getHitWithDamage(40);
         Play.Do("wait 0.1");
         Assert.Equal(0.6f, Play.Obj("healthBar").transform.localScale.x, 3);
@@ -257,7 +247,7 @@ public class LevelTests
     [Fact]
     public void The_tutorial_level_is_not_won_at_its_first_kill_and_marks_the_pre_play_tutorial_done()
     {
-        Level("LevelScene1");
+        Play.Level("LevelScene1");
         Health("Robot1").getHitWithDamage(1000);
         Play.Do("wait 0.3");
         Assert.Equal("1/3", Play.Get<TextMesh>("killText").text);
@@ -272,7 +262,7 @@ public class LevelTests
     [Fact]
     public void A_dead_unit_ignores_further_hits()
     {
-        Level();
+        Play.Level();
         HealthController h = Health("Tank2");
         h.getHitWithDamage(1000);
         h.getHitWithDamage(1000);
@@ -286,7 +276,7 @@ public class LevelTests
     [Fact]
     public void An_enemy_tank_closes_in_on_the_player_turns_its_turret_and_fires()
     {
-        Level();
+        Play.Level();
         Play.Obj("Tank1").SetActive(false);
         Play.Obj("Bot1").SetActive(false);
         EnemyTankAI ai = In<EnemyTankAI>("Tank2");
@@ -300,7 +290,7 @@ public class LevelTests
     [Fact]
     public void Enemy_tanks_pick_their_next_point_on_the_ring_by_pattern()
     {
-        Level("LevelScene3");
+        Play.Level("LevelScene3");
         EnemyTankAI zigzag = In<EnemyTankAI>("Tank1"), circle = In<EnemyTankAI>("Tank3");
         zigzag.enforceTPath = false;                   // off its enforced path
         Assert.Equal(7, zigzag.TargetPositionIndex);   // 0 mirrored
@@ -317,35 +307,35 @@ public class LevelTests
     [Fact]
     public void One_enemy_tank_follows_its_enforced_path_and_another_hides_at_a_safe_point()
     {
-        Level();
+        Play.Level();
         EnemyTankAI ai = In<EnemyTankAI>("Tank1"), hider = In<EnemyTankAI>("Tank2");
         NavMeshAgent agent = ai.GetComponent<NavMeshAgent>();
-        Assert.Equal(Flat(ai.transform.position, Pos("EnforcedPoint1")), agent.remainingDistance, 2);
+        Assert.Equal(Flat(ai.transform.position, Play.Pos("EnforcedPoint1")), agent.remainingDistance, 2);
         Play.Do("wait 1.5");
-        Assert.Equal(Flat(ai.transform.position, Pos("EnforcedPoint2")), agent.remainingDistance, 2);
+        Assert.Equal(Flat(ai.transform.position, Play.Pos("EnforcedPoint2")), agent.remainingDistance, 2);
 
         Assert.True(hider.Hide);
         hider.StoppingDistance = 1000;   // its ring point counts as reached
         Play.Do("wait 0.02");
         Assert.False(hider.Hide);
-        Assert.Equal(Flat(hider.transform.position, Pos("SafePoint1")), hider.GetComponent<NavMeshAgent>().remainingDistance, 2);
+        Assert.Equal(Flat(hider.transform.position, Play.Pos("SafePoint1")), hider.GetComponent<NavMeshAgent>().remainingDistance, 2);
     }
 
     [Fact]
     public void A_bot_hurt_below_its_help_threshold_calls_the_bots_of_its_help_batch()
     {
-        Level("LevelScene9");
+        Play.Level("LevelScene9");
         NavMeshAgent helper = Play.Get<NavMeshAgent>("Bot2");
         Health("Bot1").getHitWithDamage(40);
-        Assert.NotEqual(Flat(Pos("Bot2"), Pos("PlayerTank")), helper.remainingDistance, 2);
+        Assert.NotEqual(Flat(Play.Pos("Bot2"), Play.Pos("PlayerTank")), helper.remainingDistance, 2);
         Health("Bot1").getHitWithDamage(20);
-        Assert.Equal(Flat(Pos("Bot2"), Pos("PlayerTank")), helper.remainingDistance, 2);
+        Assert.Equal(Flat(Play.Pos("Bot2"), Play.Pos("PlayerTank")), helper.remainingDistance, 2);
     }
 
     [Fact]
     public void The_hover_ship_fires_only_with_the_player_in_range()
     {
-        Level();
+        Play.Level();
         Transform muzzle = Play.Obj("HoverShip").transform.Find("Muzzle");
         Play.Do("wait 1");
         Assert.Equal(0, muzzle.childCount);
@@ -353,33 +343,33 @@ public class LevelTests
         Play.Do("wait 0.1");
         Assert.Equal(1, muzzle.childCount);   // its launch smoke
         Transform shot = Object.FindObjectOfType<RocketScript>().transform;
-        float d = Vector3.Distance(shot.position, Pos("PlayerTank"));
+        float d = Vector3.Distance(shot.position, Play.Pos("PlayerTank"));
         Play.Do("wait 0.1");
-        Assert.True(Vector3.Distance(shot.position, Pos("PlayerTank")) < d - 5);   // it flies at the player
+        Assert.True(Vector3.Distance(shot.position, Play.Pos("PlayerTank")) < d - 5);   // it flies at the player
     }
 
     [Fact]
     public void The_patroller_walks_the_paths_points_and_the_npc_walks_to_the_clicked_point()
     {
-        Level();
+        Play.Level();
         Play.Do("wait 3");
         Transform patrol = Play.Obj("Patroller").transform;
         NavMeshAgent agent = patrol.GetComponent<NavMeshAgent>();
-        Assert.Contains(new[] { 1, 2, 3, 4 }, i => System.Math.Abs(Flat(patrol.position, Pos("Point" + i)) - agent.remainingDistance) < 0.01f);
+        Assert.Contains(new[] { 1, 2, 3, 4 }, i => System.Math.Abs(Flat(patrol.position, Play.Pos("Point" + i)) - agent.remainingDistance) < 0.01f);
 
-        Vector3 npc = Pos("NPC");
+        Vector3 npc = Play.Pos("NPC");
         Play.Do("mouse 640 700 down", "mouse 640 700 up", "wait 1");
-        Assert.Equal(npc, Pos("NPC"));   // the sky: nothing within 300
+        Assert.Equal(npc, Play.Pos("NPC"));   // the sky: nothing within 300
         Play.Do("mouse 640 100 down", "mouse 640 100 up", "wait 3");
         Assert.Equal(0, Play.Get<NavMeshAgent>("NPC").remainingDistance, 1);
-        Assert.True(Flat(npc, Pos("NPC")) > 3);
+        Assert.True(Flat(npc, Play.Pos("NPC")) > 3);
     }
 
     // Job 7
     [Fact]
     public void Driving_into_a_shield_pickup_shields_the_tank_and_returns_the_pickup()
     {
-        Level("LevelScene1");
+        Play.Level("LevelScene1");
         Play.Do("hold UpArrow", "wait 1.5", "release UpArrow");
         Assert.False(Play.Obj("PickupSHIELD").activeSelf);
         Assert.True(Play.Get<PowerUpManager>("PlayerTank").Shield.activeSelf);
@@ -390,9 +380,9 @@ public class LevelTests
     [Fact]
     public void Nitro_raises_forward_torque_by_seventy_percent_for_ten_seconds()
     {
-        Level();
+        Play.Level();
         TankController tank = Play.Get<TankController>("PlayerTank");
-        Play.Obj("PlayerTank").transform.position = Pos("PickupNOS");
+        Play.Obj("PlayerTank").transform.position = Play.Pos("PickupNOS");
         Play.Do("wait 0.1");
         Assert.False(Play.Obj("PickupNOS").activeSelf);
         Assert.True(Play.Obj("NitrousEffect").activeSelf);
@@ -412,7 +402,7 @@ public class LevelTests
     [Fact]
     public void Health_adds_a_fifth_of_total_health_capped_and_emp_freezes_near_enemy_tanks_for_ten_seconds()
     {
-        Level();
+        Play.Level();
         PowerUpManager p = Play.Get<PowerUpManager>("PlayerTank");
         HealthController h = Health("PlayerTank");
         h.health = 50;
@@ -423,7 +413,7 @@ public class LevelTests
         Assert.Equal(100, h.health);
 
         NavMeshAgent agent = Play.Get<NavMeshAgent>("EnemyTank");
-        Play.Obj("PlayerTank").transform.position = Pos("PickupEMP");
+        Play.Obj("PlayerTank").transform.position = Play.Pos("PickupEMP");
         Play.Do("wait 0.1");
         Assert.True(Play.Obj("EmpEffect").activeSelf);
         Assert.Equal(0, agent.speed);
@@ -437,14 +427,14 @@ public class LevelTests
     [Fact]
     public void Unpicked_pickups_age_out_after_twenty_seconds_and_the_shield_flickers_out()
     {
-        Level();
+        Play.Level();
         PowerUpSpawner spawner = PowerUpSpawner.GetInstance();
         PickUpItem rockets = Play.Get<PickUpItem>("PickupROCKETS");
         spawner.Reclaim(rockets);
         spawner.Reclaim(rockets);
         Assert.False(rockets.gameObject.activeSelf);
         HealthController h = Health("PlayerTank");
-        Play.Obj("PlayerTank").transform.position = Pos("PickupSHIELD");
+        Play.Obj("PlayerTank").transform.position = Play.Pos("PickupSHIELD");
         Play.Do("wait 16");
         Assert.True(h.IsShieldActive);
         Assert.True(Play.Obj("PickupNOS").activeSelf);

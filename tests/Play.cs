@@ -42,6 +42,15 @@ public static class Play
         d.Invoke(null, null);
     }
 
+    /// <summary>A fresh game with a country chosen (a level shows its rival's flag); set runs before the scene loads.</summary>
+    public static void Level(string scene = "LevelScene2", System.Action set = null)
+    {
+        Fresh();
+        LocaleSelectionManager.SetLocale(0);
+        if (set != null) set();
+        Host.Load(scene);
+    }
+
     public static void Do(params string[] commands)
     {
         foreach (string c in commands) Host.Execute(c);
@@ -51,6 +60,11 @@ public static class Play
     public static GameObject Obj(string name)
     {
         return Engine.FindAny(name);
+    }
+
+    public static Vector3 Pos(string name)
+    {
+        return Obj(name).transform.position;
     }
 
     public static T Get<T>(string name) where T : Component

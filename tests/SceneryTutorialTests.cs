@@ -8,13 +8,6 @@ using Tut = Tank3DGamePlayTutorial;
 
 public class SceneryTutorialTests
 {
-    static void Level(string scene = "LevelScene2")
-    {
-        Play.Fresh();
-        LocaleSelectionManager.SetLocale(0);
-        Host.Load(scene);
-    }
-
     // Runs frames until done() holds, at most max seconds.
     static void Until(System.Func<bool> done, float max)
     {
@@ -40,7 +33,7 @@ public class SceneryTutorialTests
     [Fact]
     public void Driving_into_the_SAM_site_starts_a_cannon_cycle_that_hands_over_to_its_sibling()
     {
-        Level();
+        Play.Level();
         Play.Do("hold RightArrow", "wait 1", "release RightArrow", "hold UpArrow");
         Until(() => Cannon(1).enabled, 15);
         Play.Do("release UpArrow", "wait 0.1");
@@ -63,7 +56,7 @@ public class SceneryTutorialTests
     [Fact]
     public void Leaving_the_SAM_trigger_stops_only_the_first_cannon_and_a_dead_SAM_hides_its_cannons_after_the_dive()
     {
-        Level();
+        Play.Level();
         Transform tank = Play.Obj("PlayerTank").transform;
         tank.position = new Vector3(40, 0, 40);
         Play.Do("wait 0.1");
@@ -84,7 +77,7 @@ public class SceneryTutorialTests
     [Fact]
     public void A_rocket_hitting_a_barrel_sets_off_the_group_one_by_one()
     {
-        Level();
+        Play.Level();
         // The muzzle turns level toward the group; the rocket flies at its height into the barrel in its way.
         Transform muzzle = Play.Obj("TankTurret").transform.Find("Muzzle");
         Vector3 barrel = Play.Obj("Barrel1").transform.position;
@@ -106,7 +99,7 @@ public class SceneryTutorialTests
     [Fact]
     public void Each_barrel_explodes_once_however_often_the_group_is_set_off()
     {
-        Level();
+        Play.Level();
         Assert.Equal(0, Count("BarrelExplosion(Clone)"));          // resting on the ground sets nothing off
         ExplosionManager m = Play.Get<ExplosionManager>("Barrels");
         m.AnimateExplosion();
@@ -205,7 +198,7 @@ public class SceneryTutorialTests
     [Fact]
     public void HUD_buttons_zoom_reset_and_move_the_follow_camera()
     {
-        Level();
+        Play.Level();
         var zooms = new System.Collections.Generic.List<bool>();
         CameraEffects.OnZoomChanged += zooms.Add;
         Camera lens = Object.FindObjectOfType<Camera>();
@@ -228,7 +221,7 @@ public class SceneryTutorialTests
     [Fact]
     public void Firing_plays_through_the_sound_manager_and_nothing_plays_with_sounds_off()
     {
-        Level();
+        Play.Level();
         Play.Do("click fireBTN");
         Assert.Equal(1, Object.FindObjectOfType<Tank3DSoundManager>().TankFire.PlayCount);
         Play.Do("load MainMenu", "send MainMenu OnSoundsPressed", "load LevelScene2", "click fireBTN", "send PlayerTank getHitWithDamage 10.5");
@@ -239,7 +232,7 @@ public class SceneryTutorialTests
     [Fact]
     public void Each_sound_plays_on_its_own_source()
     {
-        Level();
+        Play.Level();
         Tank3DSoundManager sm = Object.FindObjectOfType<Tank3DSoundManager>();
         foreach (Sound s in System.Enum.GetValues(typeof(Sound))) sm.Play(s);
         sm.Play(Sound.GunFire);
@@ -257,7 +250,7 @@ public class SceneryTutorialTests
     [Fact]
     public void Scenery_moves_and_effects_clean_up_after_themselves()
     {
-        Level();
+        Play.Level();
         Play.Do("send PlayerTank getHitWithDamage 10.5", "send Soldier1 setAnimState 11", "send Soldier2 setAnimState 4", "send Soldier2 setAnimState 11", "send HoverShip getHitWithDamage 200", "click fireBTN");
         Assert.True(Play.Get<TankParticleEffectsController>("PlayerTank")._ParticleSystem.isPlaying);
         Assert.Equal(SoldierAnimScript.A_DEATHSTANDING, Play.Get<Animator>("Soldier1").GetInteger("Anim"));

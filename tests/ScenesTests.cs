@@ -7,9 +7,7 @@ public class ScenesTests
     [InlineData("MainMenu"), InlineData("LocaleSelection"), InlineData("LevelScene1"), InlineData("LevelScene2")]
     public void Each_scene_runs_ten_seconds_without_an_exception(string scene)
     {
-        Play.Fresh();
-        LocaleSelectionManager.SetLocale(0);   // a country is chosen before any level is played
-        Host.Load(scene);
+        Play.Level(scene);
         Engine.Run(10, Host.Frame);
         Assert.Empty(Engine.Exceptions);
         Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error:"));

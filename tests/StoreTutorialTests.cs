@@ -6,7 +6,6 @@ using Xunit;
 public class StoreTutorialTests
 {
     static MainMenu Menu => Object.FindObjectOfType<MainMenu>();
-    static Vector3 At(string name) => Play.Obj(name).transform.position;
     static bool On(string name) => Play.Obj(name).activeInHierarchy;
     static string Text(string parent) => Play.Obj(parent).GetComponentInChildren<TextMesh>().text;
 
@@ -29,7 +28,7 @@ public class StoreTutorialTests
             "send StorePrefab OnUpgradeWithCash", "key Escape", "wait 1.5");
         Assert.Equal(50, Constants.getPlayerCash());
         Assert.Equal(MainMenu.View.START2, Menu.currentView);
-        Assert.Equal(Vector3.zero, At("Main2"));
+        Assert.Equal(Vector3.zero, Play.Pos("Main2"));
         Host.Load("LevelScene2");
         Assert.Equal(110, Play.Get<HealthController>("PlayerTank").health);   // stability tab before the post-play tutorial
     }
@@ -44,10 +43,10 @@ public class StoreTutorialTests
             "send MainMenu OnRandomHuntPressed", "wait 1.5");
         Assert.Equal(-1, Constants.Selected_Level);
         Assert.Equal(MainMenu.View.START2, Menu.currentView);
-        Assert.Equal(Vector3.zero, At("Main2"));
+        Assert.Equal(Vector3.zero, Play.Pos("Main2"));
         Play.Do("send MainMenu OnPlayButtonPressed", "wait 1.5", "send MainMenu OnSerialHuntPressed1", "wait 1");
         Assert.Equal(1, Constants.CURRENT_EPISODE);
-        Assert.Equal(Vector3.zero, At("LevelSelectScreen"));
+        Assert.Equal(Vector3.zero, Play.Pos("LevelSelectScreen"));
         Assert.Equal("2", Play.Get<LevelButtonController>("LevelButton2").label.text);
         Play.Do("click LevelButton2", "wait 9.5");
         Assert.Equal(2, Constants.Selected_Level);
@@ -60,16 +59,16 @@ public class StoreTutorialTests
     {
         Menu_();
         Play.Do("send MainMenu OnOffersPressed", "wait 1");
-        Assert.Equal(Vector3.zero, At("IAPScreen"));
+        Assert.Equal(Vector3.zero, Play.Pos("IAPScreen"));
         Assert.True(On("coinsPage") && !On("cashPage"));
         Play.Do("key Escape", "wait 1");
-        Assert.NotEqual(Vector3.zero, At("IAPScreen"));
+        Assert.NotEqual(Vector3.zero, Play.Pos("IAPScreen"));
         Play.Do("send MainMenu OnAdCashPressed", "wait 1");
         Assert.True(!On("coinsPage") && On("cashPage"));
         Play.Do("key Escape", "send MainMenu OnAdCoinsPressed", "wait 1");
         Assert.True(On("coinsPage") && !On("cashPage"));
         Play.Do("key Escape", "wait 1", "send MainMenu OnInApPressed", "wait 1");
-        Assert.Equal(Vector3.zero, At("IAPScreen"));
+        Assert.Equal(Vector3.zero, Play.Pos("IAPScreen"));
         Play.Do("send MainMenu OnRemoveAdsPressed", "send MainMenu OnRestorePressed", "send MainMenu OnFBLikePressed");
         Assert.False(PreferenceManager.AdsRemoved);
         Assert.Equal(2, Engine.Log.Count(l => l.StartsWith("Billing:")));
@@ -178,7 +177,7 @@ public class StoreTutorialTests
         Play.Do("send LocaleSelection OnLeftArrow");
         for (int i = 0; i < 12; i++) Play.Do("send LocaleSelection OnRightArrow");
         Play.Do("send LocaleSelection OnLeftArrow", "wait 3");
-        Assert.InRange(At("Content").x, -4001, -3999);   // Russia, the 11th of 12
+        Assert.InRange(Play.Pos("Content").x, -4001, -3999);   // Russia, the 11th of 12
         Play.Do("send LocaleSelection OnSelect", "wait 0.1");
         Assert.Equal((int)LocaleSelectionManager.Country.Russia, LocaleSelectionManager.GetLocale());
         Assert.Equal(new[] { "Scene: LoadingScene", "Scene: ServerLogin", "Scene: MainMenu" }, Engine.Log.Where(l => l.StartsWith("Scene:")).Skip(1));
@@ -210,7 +209,7 @@ public class StoreTutorialTests
         Assert.Equal(110f, PreferenceManager.getAirGunStability(0));
         Assert.Equal(50, Constants.getPlayerCash());
         Assert.True(Menu.isIAPView);
-        Assert.Equal(Vector3.zero, At("IAPScreen"));
+        Assert.Equal(Vector3.zero, Play.Pos("IAPScreen"));
     }
 
     [Fact]
@@ -286,6 +285,6 @@ public class StoreTutorialTests
         Assert.Equal(new[] { "9", "10", "11", "12" }, Menu.LevelSelectScreen.GetComponent<LevelButtonsInitializer>().buttons.Select(b => b.label.text));
         Play.Do("key Escape", "wait 1");
         Assert.Equal(MainMenu.View.START, Menu.currentView);
-        Assert.NotEqual(Vector3.zero, At("LevelSelectScreen"));
+        Assert.NotEqual(Vector3.zero, Play.Pos("LevelSelectScreen"));
     }
 }

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public delegate void JoystickMoveEventHandler(Vector3 relativeVector);
 public delegate void FingerLiftedEventHandler();
-public delegate void FingerTouchedEventHandler();
 
 public class CNJoystick : MonoBehaviour
 {

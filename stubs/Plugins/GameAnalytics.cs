@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GameAnalyticsSDK
 {
-    public class GameAnalytics : MonoBehaviour
+    public static class GameAnalytics
     {
         public static List<string> Events = new List<string>();
 

@@ -32,8 +32,6 @@ public class LTDescr
             dt = -delay;
             started = true;
             from = Get();
-            if (axis == 0) to = new Vector3(to.x, from.y, from.z);
-            if (axis == 1) to = new Vector3(from.x, to.y, from.z);
             if (kind >= 3) to = new Vector3(Short(from.x, to.x), Short(from.y, to.y), Short(from.z, to.z));
         }
         passed += dt;

@@ -1,5 +1,4 @@
 // Stand-in for Unity 4 Standard Assets' MotionBlur image effect (global namespace): nothing is drawn.
 using UnityEngine;
 
-public class ImageEffectBase : MonoBehaviour { }
-public class MotionBlur : ImageEffectBase { }
+public class MotionBlur : MonoBehaviour { }

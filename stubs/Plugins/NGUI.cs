@@ -1,25 +1,19 @@
 // Stand-in for NGUI 3.x (Tasharen): widgets keep their values; NGUITools.SetActive with its compatibility rule.
 using UnityEngine;
 
-public class UIWidget : MonoBehaviour { }
-
-public class UIProgressBar : MonoBehaviour
+public class UISlider : MonoBehaviour
 {
     float v = 1f;
     public float value { get => v; set => v = Mathf.Clamp(value, 0f, 1f); }
 }
 
-public class UISlider : UIProgressBar { }
-
-public class UIBasicSprite : UIWidget
+public class UISprite : MonoBehaviour
 {
     float fill = 1f;
     public float fillAmount { get => fill; set => fill = Mathf.Clamp(value, 0f, 1f); }
 }
 
-public class UISprite : UIBasicSprite { }
-
-public class UILabel : UIWidget
+public class UILabel : MonoBehaviour
 {
     public string text { get; set; } = "";
 }

@@ -5,13 +5,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType
-    {
-        easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInQuart, easeOutQuart,
-        easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint, easeInSine, easeOutSine, easeInOutSine, easeInExpo,
-        easeOutExpo, easeInOutExpo, easeInCirc, easeOutCirc, easeInOutCirc, linear, spring, easeInBounce, easeOutBounce,
-        easeInOutBounce, easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, punch
-    }
+    public enum EaseType { easeOutExpo, linear }
 
     static readonly List<iTween> running = new List<iTween>();
     int kind;                       // 0 move, 1 rotate, 2 scale
@@ -50,8 +44,7 @@ public class iTween : MonoBehaviour
         t.ease = a["easetype"] is EaseType e ? e : EaseType.easeOutExpo;
         t.done = a["oncomplete"] as string;
         t.from = t.Get();
-        var f0 = t.from;
-        t.to = kind != 1 ? to : new Vector3(Short(f0.x, to.x), Short(f0.y, to.y), Short(f0.z, to.z));
+        t.to = kind != 1 ? to : new Vector3(Short(t.from.x, to.x), Short(t.from.y, to.y), Short(t.from.z, to.z));
         running.Add(t);
     }
 

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine.dll): built-in components (camera, rendering, physics, navigation, animation, audio, particles).
-using System.Collections;
 using System.Collections.Generic;
 using NonSerialized = System.NonSerializedAttribute;
 
@@ -24,8 +23,8 @@ namespace UnityEngine
     {
         internal Material[] mats = { new Material() };
         public bool enabled { get; set; } = true;
-        public Material material { get => mats[0]; set => mats[0] = value; }
-        public Material[] materials { get => mats; set => mats = value; }
+        public Material material => mats[0];
+        public Material[] materials => mats;
         public bool isVisible
         {
             get
@@ -168,7 +167,6 @@ namespace UnityEngine
         const float Miss = float.PositiveInfinity;
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) => Raycast(new Ray(origin, direction), out hitInfo, Miss);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) => Raycast(new Ray(origin, direction), out hitInfo, distance);
         // The nearest solid collider; colliders that contain the origin are skipped.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
@@ -182,16 +180,7 @@ namespace UnityEngine
                     if (t < best) { best = t; hitInfo.collider = k; }
                 }
             if (best == Miss) return false;
-            var q = ray.origin + ray.direction * best;
-            Vector3 d = q - hitInfo.collider.transform.position, e = Ext(hitInfo.collider);
-            if (hitInfo.collider is BoxCollider)
-            {
-                float ax = System.Math.Abs(d.x / e.x), ay = System.Math.Abs(d.y / e.y), az = System.Math.Abs(d.z / e.z);
-                d = ax >= ay && ax >= az ? new Vector3(d.x, 0, 0) : ay >= az ? new Vector3(0, d.y, 0) : new Vector3(0, 0, d.z);
-            }
-            hitInfo.point = q;
-            hitInfo.distance = best;
-            hitInfo.normal = d.normalized;
+            hitInfo.point = ray.origin + ray.direction * best;
             return true;
         }
 
@@ -371,14 +360,10 @@ namespace UnityEngine
         public void SetTrigger(string name) => values[name] = true;
         public float GetFloat(string name) => values.TryGetValue(name, out var v) && v is float f ? f : 0;
         public int GetInteger(string name) => values.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public bool GetBool(string name) => values.TryGetValue(name, out var v) && v is bool b && b;
         /// <summary>Host: the parameters set so far (nothing is animated).</summary>
         public IEnumerable<KeyValuePair<string, object>> Parameters => values;
     }
-    public sealed class Animation : Behaviour, IEnumerable
-    {
-        public IEnumerator GetEnumerator() => new object[0].GetEnumerator();
-    }
+    public sealed class Animation : Behaviour { }
 
     public sealed class AudioClip : Object { }
     public sealed class AudioSource : Behaviour

@@ -343,8 +343,8 @@ namespace UnityEngine
             if (!more || c.dead) { c.dead = true; return; }
             var y = c.it.Current;
             c.frame = frame;
-            c.kind = y is WaitForSeconds w ? 1 : y is WaitForEndOfFrame ? 2 : y is WaitForFixedUpdate ? 3 : 0;
-            if (y is WaitForSeconds s) c.until = now + s.t;
+            if (y is WaitForSeconds s) { c.kind = 1; c.until = now + s.t; }
+            else c.kind = y is WaitForEndOfFrame ? 2 : y is WaitForFixedUpdate ? 3 : 0;
         }
 
         // Phase 0 (after Update) resumes null and elapsed WaitForSeconds yields of earlier frames.
@@ -353,7 +353,6 @@ namespace UnityEngine
             foreach (var c in cos.ToArray())
                 if (!c.dead && (phase == 0 ? c.kind < 2 && c.frame < frame && (c.kind == 0 || now + 1e-6 >= c.until) : c.kind == phase))
                     Advance(c);
-            cos.RemoveAll(c => c.dead);
         }
     }
 
@@ -361,7 +360,6 @@ namespace UnityEngine
     {
         public static float deltaTime => Engine.dt;
         public static float timeSinceLevelLoad => (float)(Engine.now - Engine.levelStart);
-        public static float time => (float)Engine.now;
     }
 
     public sealed class Debug
@@ -426,7 +424,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IUserProfile { }
-    public interface ILocalUser : IUserProfile { void Authenticate(System.Action<bool> callback); }
+    public interface ILocalUser { void Authenticate(System.Action<bool> callback); }
     public interface IAchievement { }
 }

@@ -69,7 +69,6 @@ namespace UnityEngine
                 else ey = MathF.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
                 return new Vector3(Deg(ex), Deg(ey), Deg(ez));
             }
-            set => this = Euler(value);
         }
         static float Deg(float r) { float d = r * Mathf.Rad2Deg % 360; if (d < 0) d += 360; return d >= 360 ? 0 : d; }
         static Quaternion Axis(float deg, Vector3 a) { float h = deg * Mathf.Deg2Rad / 2, s = MathF.Sin(h); return new Quaternion(a.x * s, a.y * s, a.z * s, MathF.Cos(h)); }
@@ -150,11 +149,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.Body;
     }
 
     public struct ContactPoint
@@ -182,9 +177,8 @@ namespace UnityEngine
 
     public sealed class Random
     {
-        static int s;
         static System.Random r = new System.Random();
-        public static int seed { get => s; set { s = value; r = new System.Random(value); } }
+        public static int seed { set => r = new System.Random(value); }
         // The float range includes max, the int range excludes it.
         public static float Range(float min, float max) => min + (max - min) * (r.Next(0x1000001) / 16777216f);
         public static int Range(int min, int max) => min < max ? r.Next(min, max) : min;

@@ -69,7 +69,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() where T : Component => go.GetComponentInParent<T>();
         public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
-        public bool CompareTag(string tag) => go.tag == tag;
+        public bool CompareTag(string tag) => go.CompareTag(tag);
         public void SendMessage(string methodName) => Engine.Send(go, methodName, null, true);
         public void SendMessage(string methodName, SendMessageOptions options) => Engine.Send(go, methodName, null, options == SendMessageOptions.RequireReceiver);
     }
@@ -107,7 +107,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> comps = new List<Component>();
         internal bool self = true, prefab;
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -193,9 +192,9 @@ namespace UnityEngine
         }
         public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 right => rotation * Vector3.right;
+        public Vector3 up => rotation * Vector3.up;
+        public Vector3 forward => rotation * Vector3.forward;
         // Setting the parent keeps the world pose.
         public Transform parent
         {
@@ -228,13 +227,8 @@ namespace UnityEngine
         }
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
         public void DetachChildren() { foreach (var k in kids.ToArray()) k.parent = null; }
-        // A direct child by name, or a "a/b" path.
-        public Transform Find(string name)
-        {
-            var t = this;
-            foreach (var s in name.Split('/')) if ((t = t.kids.Find(k => k.go.name == s)) is null) return null;
-            return t;
-        }
+        // A direct child by name.
+        public Transform Find(string name) => kids.Find(k => k.go.name == name);
         public Transform FindChild(string name) => Find(name);
         public Transform GetChild(int index) => kids[index];
         public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
