@@ -278,7 +278,8 @@ public static partial class Scenes
         GameObject root = Obj("Robot" + i, null, null, position);
         Obj("follow", root.transform, null, Vector3.up * 2);
         GameObject body = Solid("EnemyTank", root.transform, "EnemyTank", Vector3.zero, new Vector3(2, 3, 2));
-        Add<Animator>(body);
+        Animator an = Add<Animator>(body);
+        Add<EnemyBotControl>(body, e => e.ani = an);   // plays its death like every enemy
         Add<NavMeshAgent>(body, a => a.enabled = false);
         Add<HealthController>(body, h => { h.explosionParticle = explosion; h.toBlackenOnDeath = new[] { body.GetComponent<Renderer>() }; h.HealthBarSlider = Bar(root.name); });
         return root.transform;

@@ -23,7 +23,7 @@ public static partial class Scenes
             int level = n;
             Engine.RegisterScene("LevelScene" + n, () => CombatLevel(level));
         }
-        Engine.RegisterScene("LevelScene-1", () => CombatLevel(-1));
+        Engine.RegisterScene("DragonSceneContracts", () => CombatLevel(-1));
         Engine.RegisterScene("LevelScene", () => CombatLevel(0));
     }
 

@@ -29,7 +29,7 @@ public class BotControl : MonoBehaviour {
 	public Transform Base;
 	
 	private Tank3DSoundManager soundmanager;
-	private Animator[] _FiringAnimators;
+	private Animator[] _FiringAnimators = new Animator[0];
 	
 	private TurretAimScript _Turret;
 	
@@ -66,8 +66,8 @@ public class BotControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Everything below needs _Rocket; without it _Turret and _FiringAnimators stay null and the
-	/// fire handlers would throw.
+	/// Everything below needs _Rocket; without it _Turret stays null and there are no firing
+	/// animators to switch.
 	/// </summary>
 	void Start () {
 		

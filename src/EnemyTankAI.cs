@@ -409,10 +409,9 @@ public class EnemyTankAI : MonoBehaviour {
             Vector3 Target = (Vector3)positionsAroundPlayer[currIndex];
 
 
-            // When sampling fails, navHit is whatever the last successful sample left, and
-            // SetDestination still goes there.
+            // A point that fails to sample is skipped.
             TargetFound = NavMesh.SamplePosition(Target, out navHit, 6f, -1);
-            if (agent.enabled)
+            if (TargetFound && agent.enabled)
             {
                 agent.SetDestination(navHit.position);
                 if (agent) { _Path = new NavMeshPath(); }
@@ -454,8 +453,8 @@ public class EnemyTankAI : MonoBehaviour {
 
     void RandomMovement()
     {
-        // Tries random indices until one samples onto the NavMesh. The loop can only end on
-        // success, because Random.Range(0, posCount) never reaches posCount.
+        // Walks forward from a random index to the first point that samples onto the NavMesh;
+        // past index 7 it gives up for this call.
         currIndex = Random.Range(0, posCount);
         while (!TargetFound)
         {
@@ -470,10 +469,10 @@ public class EnemyTankAI : MonoBehaviour {
 
 
             TargetFound = NavMesh.SamplePosition(Target, out navHit, 6f, -1);
-            agent.SetDestination(navHit.position);
+            if (TargetFound) agent.SetDestination(navHit.position);
 
             TargetPositionIndex = currIndex;
-            currIndex = Random.Range(0, posCount);
+            currIndex++;
         }
         TargetFound = false;
 
@@ -497,7 +496,7 @@ public class EnemyTankAI : MonoBehaviour {
         }
         Vector3 Target = (Vector3)positionsAroundPlayer[currIndex];
         TargetFound = NavMesh.SamplePosition(Target, out navHit, 6f, -1);
-        agent.SetDestination(navHit.position);
+        if (TargetFound) agent.SetDestination(navHit.position);
         TargetPositionIndex = currIndex;
         TargetFound = false;
 
@@ -539,7 +538,7 @@ public class EnemyTankAI : MonoBehaviour {
         direction = (PlayerTank.transform.position - transform.position);
         direction = direction / direction.magnitude;
         Physics.Raycast(transform.position, direction, out hit);
-        Debug.DrawLine(transform.position, (gameObject.transform.position + direction) * 200f);
+        Debug.DrawLine(transform.position, gameObject.transform.position + direction * 200f);
         // With no hit, PlayerInSight keeps its previous value.
         if (hit.collider != null)
             if (hit.collider.CompareTag("PlayerTank"))

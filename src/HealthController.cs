@@ -318,10 +318,6 @@ public class HealthController : MonoBehaviour {
 		}
  
 
-			// Clearing the tag stops tag searches, health bar updates and help calls from finding
-			// this wreck.
-			tag = string.Empty;
-
 		if (RobotBody != null) {
 
 			RobotBody.transform.parent = transform;
@@ -332,13 +328,13 @@ public class HealthController : MonoBehaviour {
 			if(rig != null)
 			{
 				rig.isKinematic = false;
-			}
 
 			Vector3 dir = transform.forward;
 			dir=dir*-1.0f;
 			// Pushes the body backward with a large impulse; gravity is turned on so it falls.
 			gameObject.GetComponent<Rigidbody>().AddForce(dir*200000, ForceMode.Impulse);
 			rig.useGravity = true;
+			}
 
 
 			
@@ -353,6 +349,10 @@ public class HealthController : MonoBehaviour {
 		else if (CompareTag("EnemyTank")) {
 			_EnemyBotAnim.PlayAnimation(EnemyBotControl.EnemyBotAnim.Death);
 		}
+
+			// Clearing the tag stops tag searches, health bar updates and help calls from finding
+			// this wreck.
+			tag = string.Empty;
 
 
 		TankController _TankController = GetComponent<TankController> ();

@@ -835,9 +835,9 @@ public class MainMenu : MonoBehaviour {
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Level" + Constants.Selected_Level.ToString());
             SwitchScreenScript.Target = "DragonScene" + Constants.Selected_Level;
         }
-        // This assignment overwrites both Target values set above, so the loaded scene is always
-        // "LevelScene" plus Selected_Level. With the random hunt's -1, that gives "LevelScene-1".
-        SwitchScreenScript.Target = "LevelScene" + Constants.Selected_Level;
+        // Serial levels load as "LevelScene" plus Selected_Level; a random hunt keeps the contracts scene.
+        if (Constants.Selected_Level >= 0)
+            SwitchScreenScript.Target = "LevelScene" + Constants.Selected_Level;
         Constants.Bullet_Fired = 0;
         Application.LoadLevel("LoadingScene");
     }

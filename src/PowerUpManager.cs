@@ -135,9 +135,9 @@ public class PowerUpManager : MonoBehaviour {
         }
         Invoke("DisableEmpEffect", 6f);
 
-        // Each frozen tank schedules its own Unfreeze. The first one to fire unfreezes every tank
-        // in the list, which is never cleared, so tanks frozen by a later EMP can be released
-        // early.
+        // Each frozen tank schedules its own Unfreeze. A new EMP cancels the pending ones, so every
+        // tank in the list is released FreezeTimer after the latest EMP, and the list is cleared then.
+        CancelInvoke("Unfreeze");
         foreach  ( GameObject tank in tanks    )
         {
             float distance = Vector3.Distance(transform.position, tank.transform.position);
@@ -172,6 +172,7 @@ public class PowerUpManager : MonoBehaviour {
                 tank.GetComponent<EnemyTankAI>().UnFreezeTank();
             }
         }
+        FrozenTanks.Clear();
     }
 
     //HEALTH
@@ -217,17 +218,17 @@ public class PowerUpManager : MonoBehaviour {
         // 9 s.
         if (!Shield.activeInHierarchy)
         {
+            // A pickup while a flicker has the shield off stops that flicker too.
+            StopCoroutine("flickerShield");
             GetComponent<HealthController>().IsShieldActive = true;
             Shield.SetActive(true);
-            Invoke("DeActivateShield", ShieldTimer);
+            StartCoroutine("flickerShield");
         }
         else
         {
-            // Once the flicker has started, it may have left Shield inactive, so this branch does
-            // not turn it back on.
             StopCoroutine("flickerShield");
             CancelInvoke("DeActivateShield");
-            Invoke("DeActivateShield", ShieldTimer);
+            StartCoroutine("flickerShield");
         }
     }
 
@@ -262,8 +263,7 @@ public class PowerUpManager : MonoBehaviour {
         {
             soundManager.Stop(Tank3DSoundManager.Sound.Shield);
         }
-        // Protection ends only here, after the flicker, about 3.6 s after DeActivateShield rather
-        // than at ShieldTimer.
+        // Protection ends only here, after the flicker, about ShieldTimer after the pickup.
         GetComponent<HealthController>().IsShieldActive = false;
     }
 

@@ -109,8 +109,8 @@ public class RocketController : MonoBehaviour {
 	{
 		int count = 0;
 
-		// Runs FireBrustCount + 1 times, as the check uses <=; a count of 3 fires 4 bullets.
-		while(count <= FireBrustCount)
+		// Fires FireBrustCount bullets.
+		while(count < FireBrustCount)
 		{
 			count++;
 			GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;

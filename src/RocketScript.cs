@@ -112,10 +112,10 @@ public class RocketScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		lerpFactor = 0.9F;
-		// Only a target named "Transformer" is steered here; the code needs a child named "HIPS",
-		// and "FlyingBot" when HIPS is inactive.
-		if(target!= null && target.name == "Transformer"){
-			if( target.transform.Find("HIPS").gameObject.activeSelf ){
+		// Only a rocket set on a "Transformer" is steered here; the code needs a child named "HIPS",
+		// and "FlyingBot" when HIPS is inactive. target2 keeps the Transformer while target follows a child.
+		if(target!= null && target2.name == "Transformer"){
+			if( target2.transform.Find("HIPS").gameObject.activeSelf ){
 				target = target2;
 				Debug.LogError("Hips active");
 				transform.Translate(Vector3.forward * thrust * Time.deltaTime);
@@ -125,7 +125,7 @@ public class RocketScript : MonoBehaviour {
 				// Thrust grows by acceleration each frame, so speed depends on frame rate.
 				thrust += acceleration;
 			}
-			else if(target.transform.Find("FlyingBot").gameObject.activeSelf ){
+			else if(target2.transform.Find("FlyingBot").gameObject.activeSelf ){
 				target = target2.transform.Find("FlyingBot").gameObject;
 				Debug.LogError(target.name);
 				transform.Translate(Vector3.forward * thrust * Time.deltaTime);

@@ -35,12 +35,13 @@ public class Tank3DAnimator : MonoBehaviour
             // ArrowsPerSecond must be positive. For example, 4 shows an arrow every 0.25 s, so 8
             // arrows cycle in 2 s.
             yield return new WaitForSeconds(1f / ArrowsPerSecond);
-            Arrows[index++].gameObject.SetActive(true);
+            // After the last arrow has shown for a step, all are hidden and the first shows again.
             if (index == Arrows.Length)
             {
                 index = 0;
                 HideArrows();
             }
+            Arrows[index++].gameObject.SetActive(true);
         }
     }
 

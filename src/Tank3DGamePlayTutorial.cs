@@ -436,7 +436,7 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
     }
     void OnZoomChanged(bool isZoomed)
     {
-        // ZoomDone is never set in this class, so this return does not happen here.
+        // Set once the player zooms out to the last step, so later zooms change nothing.
         if (ZoomDone == true)
             return;
         if (isZoomed)
@@ -449,6 +449,7 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
         }
         if (!isZoomed)
         {
+            ZoomDone = true;
             FireButton.gameObject.SetActive(false);
             HaltMovement = false;
             HaltRotation = false;

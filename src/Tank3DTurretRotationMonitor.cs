@@ -62,6 +62,7 @@ public class Tank3DTurretRotationMonitor : MonoBehaviour
             IsLeftDone = true;
             // Right counting starts from zero once left is learned.
             Right = 0f;
+            if (OnLeftDone != null) OnLeftDone();
         }
     }
 
@@ -74,6 +75,7 @@ public class Tank3DTurretRotationMonitor : MonoBehaviour
         if (Right > LearnThreshold)
         {
             IsRightDone = true;
+            if (OnRightDone != null) OnRightDone();
         }
     }
     #endregion

@@ -185,6 +185,11 @@ public class Tank3DSoundManager : MonoBehaviour
                 TankMove.Stop();
             }
 
+            if (sound == Sound.Purchase)
+            {
+                Purchase.Stop();
+            }
+
             if (sound == Sound.GunFire)
             {
                 GunFire.loop = false;

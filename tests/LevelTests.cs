@@ -197,6 +197,7 @@ public class LevelTests
         Assert.Equal(700, Constants.currentCash);
         Assert.Equal(2, Constants.currentCoin);
         Assert.Equal(new Color(0, 0, 0, 0), h.GetComponent<Renderer>().material.color);
+        Assert.Contains(In<Animator>("Tank2").Parameters, p => p.Key == "Death");
         Assert.Equal("1/4", Play.Get<TextMesh>("killText").text);
         Assert.Equal(0.25f, Play.Obj("killBar").transform.localScale.x);
         Assert.False(Play.Obj("levelCompletePanel").activeSelf);
@@ -302,6 +303,15 @@ public class LevelTests
         Play.Do("wait 0.02");
         Assert.Equal(6, zigzag.TargetPositionIndex);
         Assert.Equal(2, circle.TargetPositionIndex);
+
+        // Raised 10 off the ground, the player leaves no ring point within 6 of the NavMesh: the random tank gives up.
+        EnemyTankAI random = In<EnemyTankAI>("Tank2");
+        random.StoppingDistance = 1000;
+        random.RefreshTargetsTime = 0;
+        Play.Get<Rigidbody>("PlayerTank").isKinematic = true;
+        Play.Obj("PlayerTank").transform.position += Vector3.up * 10;
+        Play.Do("wait 0.1");
+        Assert.Equal(0, random.TargetPositionIndex);
     }
 
     [Fact]
@@ -435,12 +445,13 @@ public class LevelTests
         Assert.False(rockets.gameObject.activeSelf);
         HealthController h = Health("PlayerTank");
         Play.Obj("PlayerTank").transform.position = Play.Pos("PickupSHIELD");
-        Play.Do("wait 16");
+        Play.Do("wait 8.5");
         Assert.True(h.IsShieldActive);
-        Assert.True(Play.Obj("PickupNOS").activeSelf);
-        Play.Do("wait 2.5");
+        Play.Do("wait 1");                           // 9 s with its flicker
         Assert.False(h.IsShieldActive);
         Assert.False(Play.Get<PowerUpManager>("PlayerTank").Shield.activeSelf);
+        Play.Do("wait 9");
+        Assert.True(Play.Obj("PickupNOS").activeSelf);
         Play.Do("wait 1.5");
         Assert.False(Play.Obj("PickupNOS").activeSelf);
     }

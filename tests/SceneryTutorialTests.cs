@@ -142,6 +142,9 @@ public class SceneryTutorialTests
         Kill("Robot2");
         Until(() => Says("Great Soldier! Now Eliminate the remaining robot"), 3);
         Assert.False(Tut.HaltMovement || Tut.HaltRotation);
+        Play.Do("click ZoomButton", "click ZoomButton", "wait 0.5");   // later zooms leave the last step as it is
+        Assert.False(Tut.HaltMovement);
+        Assert.True(Says("Great Soldier!"));
 
         Play.Do("hold D", "wait 3.7", "release D");
         Kill("Robot3");
@@ -176,6 +179,9 @@ public class SceneryTutorialTests
         Transform turret = Play.Obj("TankTurret").transform;
         Tank3DTurretRotationMonitor mon = Play.Get<Tank3DTurretRotationMonitor>("TurretMonitor");
         mon.gameObject.SetActive(true);
+        int learned = 0;
+        Tank3DTurretRotationMonitor.OnLeftDone = () => learned = 1;
+        Tank3DTurretRotationMonitor.OnRightDone = () => learned = 2;
         Play.Do("mouse 600 0 down", "mouse 700 0 down", "mouse 500 0 down");
         Tut.HaltRotation = false;
         Play.Do("mouse 600 0 down", "mouse 400 0 down");         // each side's own halt still holds
@@ -191,8 +197,10 @@ public class SceneryTutorialTests
         Play.Do("mouse 395 0 down", "mouse 495 0 down");         // -2 learns left; +20 is not past 20
         Assert.True(Field<bool>(mon, "IsLeftDone"));
         Assert.False(Field<bool>(mon, "IsRightDone"));
+        Assert.Equal(1, learned);
         Play.Do("mouse 500 0 down");
         Assert.True(Field<bool>(mon, "IsRightDone"));
+        Assert.Equal(2, learned);
     }
 
     [Fact]

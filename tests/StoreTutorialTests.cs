@@ -38,13 +38,16 @@ public class StoreTutorialTests
     {
         bool level2 = false;
         Menu_(prePlayDone: true);
-        LevelButtonsInitializer.OnLevel2Selected += () => level2 = true;
         Play.Do("send MainMenu OnPlayButtonPressed", "wait 1", "send MainMenu OnPlayButtonPressed", "wait 1",
             "send MainMenu OnRandomHuntPressed", "wait 1.5");
         Assert.Equal(-1, Constants.Selected_Level);
         Assert.Equal(MainMenu.View.START2, Menu.currentView);
         Assert.Equal(Vector3.zero, Play.Pos("Main2"));
-        Play.Do("send MainMenu OnPlayButtonPressed", "wait 1.5", "send MainMenu OnSerialHuntPressed1", "wait 1");
+        Play.Do("send MainMenu OnPlayButtonPressed", "wait 1.5", "send MainMenu OnPlayButtonPressed", "wait 9.5");
+        Assert.Equal("DragonSceneContracts", Application.loadedLevelName);   // the random hunt's contracts scene
+        Menu_(prePlayDone: true);
+        LevelButtonsInitializer.OnLevel2Selected += () => level2 = true;
+        Play.Do("send MainMenu OnPlayButtonPressed", "wait 1", "send MainMenu OnPlayButtonPressed", "wait 1.5", "send MainMenu OnSerialHuntPressed1", "wait 1");
         Assert.Equal(1, Constants.CURRENT_EPISODE);
         Assert.Equal(Vector3.zero, Play.Pos("LevelSelectScreen"));
         Assert.Equal("2", Play.Get<LevelButtonController>("LevelButton2").label.text);
