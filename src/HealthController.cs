@@ -329,11 +329,11 @@ public class HealthController : MonoBehaviour {
 			{
 				rig.isKinematic = false;
 
-			Vector3 dir = transform.forward;
-			dir=dir*-1.0f;
-			// Pushes the body backward with a large impulse; gravity is turned on so it falls.
-			gameObject.GetComponent<Rigidbody>().AddForce(dir*200000, ForceMode.Impulse);
-			rig.useGravity = true;
+				Vector3 dir = transform.forward;
+				dir=dir*-1.0f;
+				// Pushes the body backward with a large impulse; gravity is turned on so it falls.
+				gameObject.GetComponent<Rigidbody>().AddForce(dir*200000, ForceMode.Impulse);
+				rig.useGravity = true;
 			}
 
 
@@ -350,9 +350,9 @@ public class HealthController : MonoBehaviour {
 			_EnemyBotAnim.PlayAnimation(EnemyBotControl.EnemyBotAnim.Death);
 		}
 
-			// Clearing the tag stops tag searches, health bar updates and help calls from finding
-			// this wreck.
-			tag = string.Empty;
+		// Clearing the tag stops tag searches, health bar updates and help calls from finding
+		// this wreck.
+		tag = string.Empty;
 
 
 		TankController _TankController = GetComponent<TankController> ();

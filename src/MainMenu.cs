@@ -834,10 +834,9 @@ public class MainMenu : MonoBehaviour {
         {
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Level" + Constants.Selected_Level.ToString());
             SwitchScreenScript.Target = "DragonScene" + Constants.Selected_Level;
-        }
-        // Serial levels load as "LevelScene" plus Selected_Level; a random hunt keeps the contracts scene.
-        if (Constants.Selected_Level >= 0)
+            // Serial levels load as "LevelScene" plus Selected_Level; a random hunt keeps the contracts scene.
             SwitchScreenScript.Target = "LevelScene" + Constants.Selected_Level;
+        }
         Constants.Bullet_Fired = 0;
         Application.LoadLevel("LoadingScene");
     }
