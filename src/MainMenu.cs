@@ -263,7 +263,7 @@ public class MainMenu : MonoBehaviour {
         int val = 1, max = 1;
         int level = PreferenceManager.getXP_LEVEL(ref val, ref max);
         levelNumber.text = level.ToString();
-        levelBar.localScale = new Vector3((float)val / (float)max, 1, 1);
+        levelBar.localScale = new Vector3((float)val / max, 1, 1);
 
         reloadCash();
 

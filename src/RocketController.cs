@@ -51,7 +51,7 @@ public class RocketController : MonoBehaviour {
 				// relativeForce pushes along the rocket's own forward axis, so the shot follows
 				// the muzzle's rotation.
 				rocketPrefab.relativeForce = new Vector3(0, 0, rocketSpeed) ;
-				rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+				rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
 				// Straight shots deal double damage; homing missiles deal plain damage.
 				rocket.damage = damage*2;
 				if(ignoreCollision.collider && ignoreCollision.collider.enabled)
@@ -79,7 +79,7 @@ public class RocketController : MonoBehaviour {
 			// Pitches the missile -75 degrees with a 5 degree yaw, so the pair fan outward before
 			// homing.
 			rocketPrefab.transform.localRotation = Quaternion.Euler(new Vector3(-75, 5, 0));
-			rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+			rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
 			rocket.damage = damage;
 			// Home drives this missile each frame until it or the target is destroyed.
 			StartCoroutine(Home(target.transform, rocketPrefab.transform));
@@ -93,7 +93,7 @@ public class RocketController : MonoBehaviour {
 			rocketPrefab2.transform.localPosition = rocketPrefab2.transform.localPosition + rocketPrefab2.transform.right * 3;
 			rocketPrefab2.transform.parent = transform;
 			rocketPrefab2.transform.localRotation = Quaternion.Euler(new Vector3(-75, -5, 0));
-			rocket = rocketPrefab2.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+			rocket = rocketPrefab2.gameObject.GetComponent<RocketScript>();
 			rocket.damage = damage;
 			StartCoroutine(Home(target.transform, rocketPrefab2.transform));
 
@@ -117,7 +117,7 @@ public class RocketController : MonoBehaviour {
 			smk1.transform.parent = gameObject.transform;
 			rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
 			rocketPrefab.relativeForce = new Vector3(0, 0, rocketSpeed);
-			rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+			rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
 			rocket.damage = damage * 2;
 			if(ignoreCollision.collider && ignoreCollision.collider.enabled)
 			{
@@ -168,7 +168,7 @@ public class RocketController : MonoBehaviour {
 		relative = transform.TransformDirection (relative);
 		rocketPrefab.force = relative;
 		
-		rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+		rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
 		rocket.damage = damage;
 		// Unlike fire(GameObject), this does not check ignoreCollision's collider first.
 		Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
@@ -185,7 +185,7 @@ public class RocketController : MonoBehaviour {
 		float z = Mathf.Cos(transform.rotation.eulerAngles.y * 3.14f/180);
 		rocketPrefab.rigidbody.velocity = new Vector3(x*rocketSpeed,0,z*rocketSpeed); 
 		
-		rocket = rocketPrefab.gameObject.GetComponent(typeof(RocketScript)) as RocketScript;
+		rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
 		rocket.damage = damage;
 		
 		Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);

@@ -26,7 +26,7 @@ public class Tank3DLevelController : MonoBehaviour
     {
         yield return new WaitForFixedUpdate();
         // Setting Player Health controller
-        GameObject obj = (GameObject)GameObject.FindGameObjectWithTag("PlayerTank");
+        GameObject obj = GameObject.FindGameObjectWithTag("PlayerTank");
 
         // When the tag sits on a child named Pelvis, the HealthController is on that child's
         // grandparent.
@@ -55,9 +55,9 @@ public class Tank3DLevelController : MonoBehaviour
                 if (gameplayTutorial)
                 {
                     enemies = new GameObject[3];
-                    enemies.SetValue((object)gameplayTutorial.Tank1.gameObject, 0);
-                    enemies.SetValue((object)gameplayTutorial.Tank2.gameObject, 1);
-                    enemies.SetValue((object)gameplayTutorial.Tank3.gameObject, 2);
+                    enemies.SetValue(gameplayTutorial.Tank1.gameObject, 0);
+                    enemies.SetValue(gameplayTutorial.Tank2.gameObject, 1);
+                    enemies.SetValue(gameplayTutorial.Tank3.gameObject, 2);
                 }
             }
         }

@@ -45,7 +45,7 @@ public class TurretAimScript : MonoBehaviour {
 
         // An object tagged EnemyTank must exist when Start runs. If it has no HealthController,
         // AimSprite keeps its Inspector value.
-        GameObject enemyTankGameObj = (GameObject)GameObject.FindGameObjectWithTag("EnemyTank");
+        GameObject enemyTankGameObj = GameObject.FindGameObjectWithTag("EnemyTank");
         HealthController __healthCont = enemyTankGameObj.GetComponentInChildren<HealthController>();
         if (__healthCont == null)
         {
@@ -54,7 +54,7 @@ public class TurretAimScript : MonoBehaviour {
         if (__healthCont != null)
         {
             // The Aim sprite is expected to be a sibling of the health bar slider.
-            AimSprite = (GameObject)__healthCont.HealthBarSlider.transform.parent.FindChild("Aim").gameObject;
+            AimSprite = __healthCont.HealthBarSlider.transform.parent.FindChild("Aim").gameObject;
         }
 
 		// Large keeps the original scale, and small shrinks each axis by 1. For example, (3,3,3)
@@ -201,7 +201,7 @@ public class TurretAimScript : MonoBehaviour {
 	/// </summary>
 	public void SetAim(GameObject go)
 	{
-		if ((bool)go) {
+		if (go) {
 			Vector3 point = MainCameraObject.WorldToScreenPoint (go.transform.position);
 			AimSprite.transform.localPosition = new Vector3 (point.x + 1, point.y, 0);
             #region UFO Code

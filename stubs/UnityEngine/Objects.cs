@@ -142,7 +142,6 @@ namespace UnityEngine
             foreach (var c in comps) if (c is T t) return t;
             return null;
         }
-        public Component GetComponent(Type type) => comps.Find(type.IsInstanceOfType);
         public T GetComponentInChildren<T>() where T : Component { var a = GetComponentsInChildren<T>(); return a.Length > 0 ? a[0] : null; }
         // Self and descendants that are active, depth first; disabled components included.
         public T[] GetComponentsInChildren<T>() where T : Component
