@@ -98,9 +98,9 @@ public class AIController : MonoBehaviour
 	
 	IEnumerator WaitForBeginPress ()
 	{
-		float ImpactRadius = distanceThreshold;
+		float threshold = distanceThreshold;
 		distanceThreshold = 0;
-		distanceThreshold = ImpactRadius;
+		distanceThreshold = threshold;
 		yield return null;
 	}
 	

@@ -12,20 +12,20 @@ public class AnimateTweenUsingPositionRotationArray : MonoBehaviour {
 	
 	public GameObject temp;
 	
-	private bool flag;
+	private bool cameraReleased;
 	
 	void Start () {
 		Camera.main.transform.localPosition = temp.transform.localPosition;
-		// Invoke finds Temp by name; after two seconds it releases the camera from temp.
-		Invoke("Temp" , 2f);
+		// Invoke finds ReleaseCamera by name; after two seconds it releases the camera from temp.
+		Invoke("ReleaseCamera" , 2f);
 	}
 	
-	void Temp () {
-		flag = true;
+	void ReleaseCamera () {
+		cameraReleased = true;
 	}
 	
 	void Update () {
-		if(!flag){
+		if(!cameraReleased){
 			Camera.main.transform.localPosition = temp.transform.localPosition;
 			Camera.main.transform.localRotation = temp.transform.localRotation;
 		}

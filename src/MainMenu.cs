@@ -143,9 +143,9 @@ public class MainMenu : MonoBehaviour {
 
     public MainMenu.View currentView = View.START;
 
-    public void SetIgnoreInput(bool flag)
+    public void SetIgnoreInput(bool ignore)
     {
-        ignoreInput = flag;
+        ignoreInput = ignore;
     }
 
     float workshopObjectBaseRotation = -33.60001f;
@@ -226,9 +226,9 @@ public class MainMenu : MonoBehaviour {
             GunsModel.MoveToPostion(0, false, 0.5f);
             CategoryUpgradeSection.MoveToPostion(0, false, 0.7f);
             workshopTouchHandler.enableTouchHandler();
-            var x = GameObject.FindObjectOfType<AnimateTweenUsingPositionRotationArray>();
-            x.transform.localPosition = x.positionTarget[0];
-            x.transform.localRotation = Quaternion.Euler(x.rotationTarget[0]);
+            var workshopCamera = GameObject.FindObjectOfType<AnimateTweenUsingPositionRotationArray>();
+            workshopCamera.transform.localPosition = workshopCamera.positionTarget[0];
+            workshopCamera.transform.localRotation = Quaternion.Euler(workshopCamera.rotationTarget[0]);
             var doorHook = GameObject.FindObjectOfType<MenuDoorOpenPlayButtonHook>();
             if (doorHook != null) doorHook.ForceSetHasPlayed();
             MenuTankTrackScript.ShakeEnabled = true;
@@ -444,9 +444,9 @@ public class MainMenu : MonoBehaviour {
         }
     }
 
-    public void ShowConnectingScreen(string mesage)
+    public void ShowConnectingScreen(string message)
     {
-        messageToShowOnConnectionScreen = mesage;
+        messageToShowOnConnectionScreen = message;
         ConnectingScreen.MoveToPostion(0);
         isOnConnectingScreen = true;
     }

@@ -35,7 +35,7 @@ public class PowerUpManager : MonoBehaviour {
     /// <summary>
     /// The empty default handler lets the event be raised without a null check.
     /// </summary>
-    public static event System.Action OnShiledPickedEvent = () => { };
+    public static event System.Action OnShieldPickedEvent = () => { };
 
     void Start () {
 
@@ -63,7 +63,7 @@ public class PowerUpManager : MonoBehaviour {
             case PickUpItem.PickUpItemEnumeration.SHIELD:
                 OnShieldPicked();
                 // Raised after the shield is already on, for any listeners.
-                OnShiledPickedEvent();
+                OnShieldPickedEvent();
                 break;
             case PickUpItem.PickUpItemEnumeration.HEALTH:
                 OnHealthPicked();

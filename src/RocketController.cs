@@ -15,7 +15,7 @@ public class RocketController : MonoBehaviour {
 	public float damage;
 	public float ammoCount;
 	 
-	private ConstantForce rocketPrefab;
+	private ConstantForce rocketInstance;
 	private RocketScript rocket;
 
 	public float fireThreshold;
@@ -45,18 +45,18 @@ public class RocketController : MonoBehaviour {
 			switch(_fireType)
 			{
 			case FireType.Rocket:
-				GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
-				smk1.transform.parent = gameObject.transform;
-				rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+				GameObject smokeInstance = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+				smokeInstance.transform.parent = gameObject.transform;
+				rocketInstance = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
 				// relativeForce pushes along the rocket's own forward axis, so the shot follows
 				// the muzzle's rotation.
-				rocketPrefab.relativeForce = new Vector3(0, 0, rocketSpeed) ;
-				rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
+				rocketInstance.relativeForce = new Vector3(0, 0, rocketSpeed) ;
+				rocket = rocketInstance.gameObject.GetComponent<RocketScript>();
 				// Straight shots deal double damage; homing missiles deal plain damage.
 				rocket.damage = damage*2;
 				if(ignoreCollision.collider && ignoreCollision.collider.enabled)
 				{
-					Physics.IgnoreCollision(rocketPrefab.collider,ignoreCollision.collider);
+					Physics.IgnoreCollision(rocketInstance.collider,ignoreCollision.collider);
 				}
 				break;
 				
@@ -70,36 +70,36 @@ public class RocketController : MonoBehaviour {
 		}
 		else
 		{
-			GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
-			smk1.transform.parent = gameObject.transform;
-			rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+			GameObject smokeInstance = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+			smokeInstance.transform.parent = gameObject.transform;
+			rocketInstance = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
 			// Offsets the first missile 3 units left of the muzzle; the second goes 3 units right.
-			rocketPrefab.transform.localPosition = rocketPrefab.transform.localPosition + rocketPrefab.transform.right * -3;
-			rocketPrefab.transform.parent = transform;
+			rocketInstance.transform.localPosition = rocketInstance.transform.localPosition + rocketInstance.transform.right * -3;
+			rocketInstance.transform.parent = transform;
 			// Pitches the missile -75 degrees with a 5 degree yaw, so the pair fan outward before
 			// homing.
-			rocketPrefab.transform.localRotation = Quaternion.Euler(new Vector3(-75, 5, 0));
-			rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
+			rocketInstance.transform.localRotation = Quaternion.Euler(new Vector3(-75, 5, 0));
+			rocket = rocketInstance.gameObject.GetComponent<RocketScript>();
 			rocket.damage = damage;
 			// Home drives this missile each frame until it or the target is destroyed.
-			StartCoroutine(Home(target.transform, rocketPrefab.transform));
+			StartCoroutine(Home(target.transform, rocketInstance.transform));
 			if(ignoreCollision.collider && ignoreCollision.collider.enabled)
 			{
-				Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+				Physics.IgnoreCollision(rocketInstance.collider, ignoreCollision.collider);
 			}
 			
-			ConstantForce rocketPrefab2;
-			rocketPrefab2 = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
-			rocketPrefab2.transform.localPosition = rocketPrefab2.transform.localPosition + rocketPrefab2.transform.right * 3;
-			rocketPrefab2.transform.parent = transform;
-			rocketPrefab2.transform.localRotation = Quaternion.Euler(new Vector3(-75, -5, 0));
-			rocket = rocketPrefab2.gameObject.GetComponent<RocketScript>();
+			ConstantForce rocketInstance2;
+			rocketInstance2 = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+			rocketInstance2.transform.localPosition = rocketInstance2.transform.localPosition + rocketInstance2.transform.right * 3;
+			rocketInstance2.transform.parent = transform;
+			rocketInstance2.transform.localRotation = Quaternion.Euler(new Vector3(-75, -5, 0));
+			rocket = rocketInstance2.gameObject.GetComponent<RocketScript>();
 			rocket.damage = damage;
-			StartCoroutine(Home(target.transform, rocketPrefab2.transform));
+			StartCoroutine(Home(target.transform, rocketInstance2.transform));
 
 			if(ignoreCollision.collider && ignoreCollision.collider.enabled)
 			{
-				Physics.IgnoreCollision(rocketPrefab2.collider, ignoreCollision.collider);
+				Physics.IgnoreCollision(rocketInstance2.collider, ignoreCollision.collider);
 			}
 
 		}
@@ -113,15 +113,15 @@ public class RocketController : MonoBehaviour {
 		while(count < FireBrustCount)
 		{
 			count++;
-			GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
-			smk1.transform.parent = gameObject.transform;
-			rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
-			rocketPrefab.relativeForce = new Vector3(0, 0, rocketSpeed);
-			rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
+			GameObject smokeInstance = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+			smokeInstance.transform.parent = gameObject.transform;
+			rocketInstance = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+			rocketInstance.relativeForce = new Vector3(0, 0, rocketSpeed);
+			rocket = rocketInstance.gameObject.GetComponent<RocketScript>();
 			rocket.damage = damage * 2;
 			if(ignoreCollision.collider && ignoreCollision.collider.enabled)
 			{
-				Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+				Physics.IgnoreCollision(rocketInstance.collider, ignoreCollision.collider);
 			}
 			// Spaces shots by fireTimeDelta seconds; zero fires one per frame.
 			yield return new WaitForSeconds(fireTimeDelta);
@@ -157,38 +157,38 @@ public class RocketController : MonoBehaviour {
 
 	public void fire(Transform player)
 	{
-		GameObject smk1 = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
-		smk1.transform.parent = gameObject.transform;
+		GameObject smokeInstance = Instantiate(smoke, transform.position , transform.rotation) as GameObject;
+		smokeInstance.transform.parent = gameObject.transform;
 		
-		rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+		rocketInstance = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
 		
 		Vector3 relative = new Vector3(0, 0, rocketSpeed);
 		// Converts muzzle-forward into world space, since force, unlike relativeForce, is
 		// world-space.
 		relative = transform.TransformDirection (relative);
-		rocketPrefab.force = relative;
+		rocketInstance.force = relative;
 		
-		rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
+		rocket = rocketInstance.gameObject.GetComponent<RocketScript>();
 		rocket.damage = damage;
 		// Unlike fire(GameObject), this does not check ignoreCollision's collider first.
-		Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+		Physics.IgnoreCollision(rocketInstance.collider, ignoreCollision.collider);
 	}
 	
 	public void fireBullets()
 	{
 		rocketSpeed = 20;
-		rocketPrefab = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
-		rocketPrefab.relativeForce = new Vector3 (0, 0, rocketSpeed) ;
+		rocketInstance = Instantiate(rocketConstant, transform.position , transform.rotation) as ConstantForce;
+		rocketInstance.relativeForce = new Vector3 (0, 0, rocketSpeed) ;
 		// Derives a flat heading from the yaw in degrees; at 90 degrees x is about 1 and z about
 		// 0, moving along +x.
 		float x =  Mathf.Sin(transform.rotation.eulerAngles.y * 3.14f/180);
 		float z = Mathf.Cos(transform.rotation.eulerAngles.y * 3.14f/180);
-		rocketPrefab.rigidbody.velocity = new Vector3(x*rocketSpeed,0,z*rocketSpeed); 
+		rocketInstance.rigidbody.velocity = new Vector3(x*rocketSpeed,0,z*rocketSpeed); 
 		
-		rocket = rocketPrefab.gameObject.GetComponent<RocketScript>();
+		rocket = rocketInstance.gameObject.GetComponent<RocketScript>();
 		rocket.damage = damage;
 		
-		Physics.IgnoreCollision(rocketPrefab.collider, ignoreCollision.collider);
+		Physics.IgnoreCollision(rocketInstance.collider, ignoreCollision.collider);
 	}
 
 	public enum FireType

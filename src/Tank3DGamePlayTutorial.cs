@@ -57,14 +57,14 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
     {
         Tank3DEncounter.OnTankEncounter += OnTankEncounter;
         CameraEffects.OnZoomChanged += OnZoomChanged;
-        PowerUpManager.OnShiledPickedEvent += OnShieldPicked;
+        PowerUpManager.OnShieldPickedEvent += OnShieldPicked;
     }
 
     void OnDisable()
     {
         Tank3DEncounter.OnTankEncounter -= OnTankEncounter;
         CameraEffects.OnZoomChanged -= OnZoomChanged;
-        PowerUpManager.OnShiledPickedEvent -= OnShieldPicked;
+        PowerUpManager.OnShieldPickedEvent -= OnShieldPicked;
         // Clears the static halts so that later play is not left locked.
         HaltTurning = false;
         HaltRightRotation = false;
@@ -469,7 +469,7 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
     private bool ZoomDone = false;
     private System.Collections.IEnumerator routine;
 
-    void SHowFiringPanel()
+    void ShowFiringPanel()
     {
 
         if (firingButtonHud != null)
@@ -483,11 +483,11 @@ public class Tank3DGamePlayTutorial : MonoBehaviour
         }
         // The string must match the method name exactly, since Invoke finds it by name; the arrow
         // hides after 10 seconds.
-        Invoke("hideFiringRoow", 10);
+        Invoke("hideFiringArrow", 10);
 
     }
 
-    void hideFiringRoow()
+    void hideFiringArrow()
     {
         if (firingButtonArrow != null)
         {

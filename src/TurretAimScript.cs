@@ -46,15 +46,15 @@ public class TurretAimScript : MonoBehaviour {
         // An object tagged EnemyTank must exist when Start runs. If it has no HealthController,
         // AimSprite keeps its Inspector value.
         GameObject enemyTankGameObj = GameObject.FindGameObjectWithTag("EnemyTank");
-        HealthController __healthCont = enemyTankGameObj.GetComponentInChildren<HealthController>();
-        if (__healthCont == null)
+        HealthController healthController = enemyTankGameObj.GetComponentInChildren<HealthController>();
+        if (healthController == null)
         {
-            __healthCont = enemyTankGameObj.GetComponent<HealthController>();
+            healthController = enemyTankGameObj.GetComponent<HealthController>();
         }
-        if (__healthCont != null)
+        if (healthController != null)
         {
             // The Aim sprite is expected to be a sibling of the health bar slider.
-            AimSprite = __healthCont.HealthBarSlider.transform.parent.FindChild("Aim").gameObject;
+            AimSprite = healthController.HealthBarSlider.transform.parent.FindChild("Aim").gameObject;
         }
 
 		// Large keeps the original scale, and small shrinks each axis by 1. For example, (3,3,3)
