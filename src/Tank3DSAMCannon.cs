@@ -89,9 +89,9 @@ public class Tank3DSAMCannon : MonoBehaviour
         }
         localRocketScript.enabled = true;
 
-        // The dive ends when the rocket is destroyed or drops to y -65, the same height
-        // BlinkScript gives the disc.
-        while (rocket != null && rocket.transform.position.y > -65f)
+        // The dive ends when the rocket is destroyed or drops to the height BlinkScript gives
+        // the disc.
+        while (rocket != null && rocket.transform.position.y > BlinkScript.WarningDiscHeight)
         {
             rocket.transform.Translate(rocket.transform.forward * StrikeSpeed * Time.deltaTime, Space.World);
             yield return new WaitForEndOfFrame();
