@@ -1,4 +1,4 @@
-// The level jobs (1-7), played from the level scenes, and the rules they rest on.
+// Level play from the level scenes (tank start, driving, firing, aim, kills, enemy tanks, pickups) and the rules it rests on.
 using UnityEngine;
 using Xunit;
 using Pick = PickUpItem.PickUpItemEnumeration;
@@ -12,7 +12,6 @@ public class LevelTests
     static float Flat(Vector3 a, Vector3 b) { a.y = b.y; return Vector3.Distance(a, b); }
     static int Count<T>() where T : Object { return Object.FindObjectsOfType<T>().Length; }
 
-    // Job 1
     [Fact]
     public void Start_activates_the_selected_tank_with_its_stats_and_the_toggle_switches_joysticks()
     {
@@ -59,7 +58,6 @@ public class LevelTests
         Assert.False(Play.Obj("DoubleJoystick").activeSelf);
     }
 
-    // Job 2
     [Fact]
     public void Arrow_keys_and_the_double_joystick_drive_the_tank_and_turn_its_turret()
     {
@@ -124,7 +122,6 @@ public class LevelTests
         Assert.Equal(30, tank.eulerAngles.y, 1);
     }
 
-    // Job 3
     [Fact]
     public void Space_launches_a_rocket_that_hits_the_enemy_ahead_and_shakes_the_camera()
     {
@@ -168,7 +165,6 @@ public class LevelTests
         Assert.False(gun.enabled);
     }
 
-    // Job 4
     [Fact]
     public void The_aim_sits_over_the_enemy_under_the_ray_else_the_first_visible_target_else_off_screen()
     {
@@ -186,7 +182,6 @@ public class LevelTests
         Assert.Equal(new Vector3(-60000, -10000, 0), aim.localPosition);
     }
 
-    // Job 5
     [Fact]
     public void A_kill_pays_out_counts_on_the_hud_and_the_wreck_is_blackened_and_removed()
     {
@@ -273,7 +268,6 @@ public class LevelTests
         Assert.Equal(1, Count<explosionScript>());
     }
 
-    // Job 6
     [Fact]
     public void An_enemy_tank_closes_in_on_the_player_turns_its_turret_and_fires()
     {
@@ -375,7 +369,6 @@ public class LevelTests
         Assert.True(Flat(npc, Play.Pos("NPC")) > 3);
     }
 
-    // Job 7
     [Fact]
     public void Driving_into_a_shield_pickup_shields_the_tank_and_returns_the_pickup()
     {

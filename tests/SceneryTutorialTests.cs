@@ -1,4 +1,4 @@
-// Level jobs B: SAM site, barrels, gameplay tutorial, HUD and camera buttons, sound, scenery and effects.
+// Level scenery: SAM site, barrels, gameplay tutorial, HUD and camera buttons, sound, scenery and effects.
 using System.Linq;
 using GameAnalyticsSDK;
 using UnityEngine;

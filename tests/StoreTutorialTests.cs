@@ -1,4 +1,4 @@
-// Menu jobs B: upgrades, hunts, purchases, sign-in, menu tutorials, menu animations, country selection.
+// Menu store and tutorials: upgrades, hunts, purchases, sign-in, menu tutorials, menu animations, country selection.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,7 +21,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job9_an_upgrade_bought_with_cash_raises_the_stat_the_next_level_reads_and_back_returns_to_the_tank_area()
+    public void An_upgrade_bought_with_cash_raises_the_stat_the_next_level_reads_and_back_returns_to_the_tank_area()
     {
         Menu_(cash: 150);
         Play.Do("send MainMenu OnPlayButtonPressed", "wait 1", "send MainMenu OnUpgradePressed", "wait 1",
@@ -34,7 +34,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job10_random_hunt_returns_to_the_tank_area_and_a_serial_hunt_level_button_starts_that_mission()
+    public void Random_hunt_returns_to_the_tank_area_and_a_serial_hunt_level_button_starts_that_mission()
     {
         bool level2 = false;
         Menu_(prePlayDone: true);
@@ -58,7 +58,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job11_purchase_buttons_open_the_IAP_pages_billing_answers_unpaid_and_facebook_opens_its_url()
+    public void Purchase_buttons_open_the_IAP_pages_billing_answers_unpaid_and_facebook_opens_its_url()
     {
         Menu_();
         Play.Do("send MainMenu OnOffersPressed", "wait 1");
@@ -82,7 +82,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job12_log_in_and_automatic_sign_in_are_refused_so_the_button_stays_and_achievements_ask_the_service()
+    public void Log_in_and_automatic_sign_in_are_refused_so_the_button_stays_and_achievements_ask_the_service()
     {
         Play.Fresh();
         PreferenceManager.HasLogIn = true;
@@ -108,7 +108,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job13_first_launch_shows_the_pre_play_tutorial_and_play_from_the_tank_area_goes_straight_to_level_1()
+    public void First_launch_shows_the_pre_play_tutorial_and_play_from_the_tank_area_goes_straight_to_level_1()
     {
         Menu_();
         Assert.True(On("PrePlayTutorial"));
@@ -120,7 +120,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job13_after_mission_3_is_won_the_post_play_tutorial_leads_to_an_upgrade_and_battle_then_is_done()
+    public void After_mission_3_is_won_the_post_play_tutorial_leads_to_an_upgrade_and_battle_then_is_done()
     {
         Play.Fresh();
         Tank3DMenuTutorialManager.SetPrePlayTutorialDone(1);
@@ -150,7 +150,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job14_menu_animations_assemble_and_scatter_the_play_button_loop_the_shine_move_the_camera_and_pulse_pointers()
+    public void Menu_animations_assemble_and_scatter_the_play_button_loop_the_shine_move_the_camera_and_pulse_pointers()
     {
         Menu_();
         Transform pointer = Play.Obj("OptionsButton").transform.Find("Pointer"), mask = Play.Obj("depthMask").transform;
@@ -174,7 +174,7 @@ public class StoreTutorialTests
     }
 
     [Fact]
-    public void Job15_arrows_scroll_within_the_list_select_saves_the_country_and_a_level_flags_one_of_its_rivals()
+    public void Arrows_scroll_within_the_list_select_saves_the_country_and_a_level_flags_one_of_its_rivals()
     {
         Play.Fresh("LocaleSelection");
         Play.Do("send LocaleSelection OnLeftArrow");
